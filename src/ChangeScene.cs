@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour; OnPress does nothing.
+/// </summary>
+public class ChangeScene : MonoBehaviour
+{
+	public ChangeScene ()
+	{
+
+	}
+
+	void OnPress ()
+	{
+	}
+
+
+
+}
