@@ -8,11 +8,11 @@ public class MjCheckLobby : MonoBehaviour
   #region MonoBehaviour
   void OnEnable()
   {
-    MjHUD.inLobby(false);
+    PxHUD.inLobby(false);
   }
   void OnDisable()
   {
-    MjHUD.inLobby(true);
+    PxHUD.inLobby(true);
   }
   #endregion MonoBehaviour
 }

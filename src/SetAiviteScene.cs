@@ -90,7 +90,7 @@ public class SetAiviteScene : MonoBehaviour
 			
 				if ((int)PxSave.instance.level > 9) {
 						Lv2onLock = true;
-						lv02_back.SetActive (false);
+						lv02_back.gameObject.SetActive (false);
 						lock02.SetActive (false);
 
 						lvText02.text = "已開啟";
@@ -100,7 +100,7 @@ public class SetAiviteScene : MonoBehaviour
 
 				if ((int)PxSave.instance.level > 19) {
 						Lv3onLock = true;
-						lv03_back.SetActive (false);
+						lv03_back.gameObject.SetActive (false);
 						lock03.SetActive (false);
 
 						lvText03.text = "已開啟";
@@ -111,7 +111,7 @@ public class SetAiviteScene : MonoBehaviour
 
 				if ((int)PxSave.instance.level > 29) {
 						Lv4onLock = true;
-						lv04_back.SetActive (false);
+						lv04_back.gameObject.SetActive (false);
 						lock04.SetActive (false);
 
 						lvText04.text = "已開啟";

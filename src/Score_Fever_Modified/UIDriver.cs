@@ -1,0 +1,13 @@
+namespace Score_Fever_Modified
+{
+	/// <summary>
+	/// Settings of the rewarded video.
+	/// </summary>
+	public static class UIDriver
+	{
+		/// <summary>
+		/// The currency one watched rewarded video pays (one unit of it).
+		/// </summary>
+		public static InGameCurrency taxPige = InGameCurrency.gem;
+	}
+}
