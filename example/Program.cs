@@ -10,6 +10,8 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		string what = args.Length > 0 ? args[0] : "Normal";
+		if (what == "race") return RaceScene.Run();
+		if (what == "slots") return SlotScene.Run();
 		BootScene.Register();
 		Player.Reset();
 		UnityEngine.SceneManagement.SceneManager.LoadScene(0);
