@@ -136,6 +136,7 @@ namespace UnityEngine {
 		internal static object Default(Type t) {
 			if (t == typeof(string)) return "";
 			if (t.IsArray) return Array.CreateInstance(t.GetElementType(), 0);
+			if (t == typeof(AnimationCurve)) return new AnimationCurve();
 			if (IsList(t)) return Activator.CreateInstance(t);
 			return null;
 		}
