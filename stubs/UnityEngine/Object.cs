@@ -132,7 +132,7 @@ namespace UnityEngine {
 				&& !(t.Namespace ?? "").StartsWith("System");
 		}
 
-		/// <summary>What a serialized null reads back as: "" for strings, empty arrays and Lists.</summary>
+		/// <summary>What a serialized null reads back as: "" for strings, empty arrays, Lists and curves.</summary>
 		internal static object Default(Type t) {
 			if (t == typeof(string)) return "";
 			if (t.IsArray) return Array.CreateInstance(t.GetElementType(), 0);
