@@ -2,13 +2,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>Fixed cells: the children in order, maxPerLine to a line (0: one line), from the grid's origin to the right and down.</summary>
-public class UIGrid : MonoBehaviour {
-	public enum Arrangement { Horizontal, Vertical }
-	public Arrangement arrangement = Arrangement.Horizontal;
-	public int maxPerLine = 0;
-	public float cellWidth = 200f;
-	public float cellHeight = 200f;
+/// <summary>What UIGrid and UITable share: lay out in Start, and again when repositionNow is set.</summary>
+public abstract class UIWidgetContainer : MonoBehaviour {
 	public bool hideInactive = true;
 	public bool repositionNow = false;
 
@@ -21,7 +16,18 @@ public class UIGrid : MonoBehaviour {
 		}
 	}
 
-	public void Reposition() {
+	public abstract void Reposition();
+}
+
+/// <summary>Fixed cells: the children in order, maxPerLine to a line (0: one line), from the grid's origin to the right and down.</summary>
+public class UIGrid : UIWidgetContainer {
+	public enum Arrangement { Horizontal, Vertical }
+	public Arrangement arrangement = Arrangement.Horizontal;
+	public int maxPerLine = 0;
+	public float cellWidth = 200f;
+	public float cellHeight = 200f;
+
+	public override void Reposition() {
 		List<Transform> list = UITable.GetChildList(transform, hideInactive);
 		for (int i = 0; i < list.Count; i++) {
 			int along = maxPerLine > 0 ? i % maxPerLine : i;
@@ -38,22 +44,11 @@ public class UIGrid : MonoBehaviour {
 /// Cells sized by the children's widgets: columns children to a row (0: one row), each column as wide as its
 /// widest child and each row as tall as its tallest, padding around each cell; rows go down (or up).
 /// </summary>
-public class UITable : MonoBehaviour {
+public class UITable : UIWidgetContainer {
 	public enum Direction { Down, Up }
 	public int columns = 0;
 	public Direction direction = Direction.Down;
 	public Vector2 padding = Vector2.zero;
-	public bool hideInactive = true;
-	public bool repositionNow = false;
-
-	void Start() { Reposition(); }
-
-	void Update() {
-		if (repositionNow) {
-			repositionNow = false;
-			Reposition();
-		}
-	}
 
 	/// <summary>The children in order, without the inactive ones when hideInactive.</summary>
 	public static List<Transform> GetChildList(Transform parent, bool hideInactive) {
@@ -65,7 +60,7 @@ public class UITable : MonoBehaviour {
 		return list;
 	}
 
-	public void Reposition() {
+	public override void Reposition() {
 		List<Transform> list = GetChildList(transform, hideInactive);
 		int cols = columns > 0 ? columns : Mathf.Max(1, list.Count);
 		int rows = (list.Count + cols - 1) / cols;
