@@ -9,8 +9,8 @@ using UnityEngine;
 public class EventDelegate {
 	public delegate void Callback();
 
-	MonoBehaviour mTarget;
-	string mMethodName;
+	[SerializeField] MonoBehaviour mTarget;
+	[SerializeField] string mMethodName;
 	Callback mCachedCallback;
 	bool mHadTarget;
 
