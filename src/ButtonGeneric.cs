@@ -41,7 +41,7 @@ public class ButtonGeneric : MBehaviour {
         origColor = mySprite.color;
         // Halves RGB and forces alpha to 1, e.g. (0.8, 0.6, 0.4) becomes (0.4, 0.3, 0.2, 1).
         greyColor = new Color(origColor.r*0.5f, origColor.g*0.5f, origColor.b*0.5f, 1f);
-		// Fixed on first sprite access, so a later Setup changes sound but not whether it plays.
+		// Set on first sprite access; Setup sets it again with the sound it gives.
 		hasSound = sound.Length>0;
 	}
 	
@@ -83,6 +83,7 @@ public class ButtonGeneric : MBehaviour {
 	public void Setup(EventDelegate _delegate, string _sound = "Click", int _arg = 0){
 		onClick.Add(_delegate);
 		sound = _sound;
+		hasSound = sound.Length>0;
 		arg = _arg;
 	}
 

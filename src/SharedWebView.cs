@@ -7,6 +7,7 @@ public class SharedWebView
 
 	public SharedWebView() {
 		GameObject webobj = new GameObject ();
+		Object.DontDestroyOnLoad (webobj);
 
 		webview = webobj.AddComponent<UniWebView> ();
 		webview.OnReceivedMessage += OnReceivedMessage;
