@@ -17,8 +17,8 @@ public class MachineItem : MonoBehaviour {
         m_index = i_index;
         m_state = i_state;
         m_level.text = i_level.ToString();
-        // States not listed leave both overlays as they were.
         switch(i_state){
+            case MachineState.Open:
             case MachineState.Unlock:
             m_LockRoot.SetActive(false);
             m_CloseRoot.SetActive(false);
