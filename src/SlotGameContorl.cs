@@ -140,8 +140,8 @@ public class SlotGameContorl : MonoBehaviour
 
         //系統選單功能
         m_SystemMenu.Init();
-        UIEventListener.Get(m_SystemMenu.m_MusicButton).onClick = OnMusicSwitchClick;
-        UIEventListener.Get(m_SystemMenu.m_SoundButton).onClick = OnSoundSwitchClick;
+        UIEventListener.Get(m_SystemMenu.m_MusicButton).onClick += OnMusicSwitchClick;
+        UIEventListener.Get(m_SystemMenu.m_SoundButton).onClick += OnSoundSwitchClick;
         UIEventListener.Get(m_SystemMenu.m_LangButton).onClick = OnLangSwitchClick;
         UIEventListener.Get(m_SystemMenu.m_InquiryButton).onClick = OnInquiryClick;
         UIEventListener.Get(m_SystemMenu.m_CreditButton).onClick = OnCreditClick;

@@ -31,8 +31,8 @@ public class UI_SystemMenu : UI_FloatMenu {
     /// Wired in Awake rather than Init, so these clicks work even if Init is never called.
     /// </summary>
     void Awake() {
-        UIEventListener.Get(m_MusicButton).onClick = OnMusicClick;
-        UIEventListener.Get(m_SoundButton).onClick = OnSoundClick;
+        UIEventListener.Get(m_MusicButton).onClick += OnMusicClick;
+        UIEventListener.Get(m_SoundButton).onClick += OnSoundClick;
     }
 
     /// <summary>
@@ -58,7 +58,7 @@ public class UI_SystemMenu : UI_FloatMenu {
         // Toggles only between 0 and 1; any level between them goes to 0, which turns music off.
         SystemSettings.SettingData.instance.musicVolume = SystemSettings.SettingData.instance.musicVolume == 0f ? 1f : 0f;
         // The label follows the stored volume, not m_IsMusicOn; SetMusicDisplay is not called
-        // here, so the knob does not move.
+        // here: the controller's handler on the same button moves the knob.
         m_musicSwitch.text = SystemSettings.SettingData.instance.musicVolume == 0f ? "OFF" : "ON";
        // The volume is applied before saving, so the change is heard even if saving fails.
        SystemSettings.SoundSettings.updateVolume();
