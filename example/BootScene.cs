@@ -66,6 +66,11 @@ public static class BootScene
 		init.offlineAlert.SetActive(false);
 		init.oldVerAlert.SetActive(false);
 
+		MjGameControl game = Part<MjGameControl>("MjGameControl", r);
+		game.table.SetActive(false);
+		ConfirmationWindow confirm = Part<ConfirmationWindow>("Confirmation", r);
+		confirm.window.SetActive(false);
+
 		Child("Textures", r).AddComponent<MjTextureController>();
 		ObjectPool pool = Child("Pool", r).AddComponent<ObjectPool>();
 		var dice = Child("dice", pool.transform);

@@ -25,10 +25,40 @@ public abstract class World : IDisposable
 		Application.openedURLs.Clear();
 		Application.quitRequested = false;
 		Application.systemLanguage = SystemLanguage.English;
-		PxSave.Reset();
+		PxSave.instance = new PxSave();
 		PxInit.audioLoaded = false;
 		PxLogin.newAccount = false;
 		BootScene.Register();
+	}
+
+	/// <summary>Loads the boot scene and runs until its login panel shows.</summary>
+	protected static void Boot()
+	{
+		UnityEngine.SceneManagement.SceneManager.LoadScene(0);
+		Player.Frame(3);
+	}
+
+	/// <summary>Presses a login button of the boot scene (showing its set of buttons), closes a new account's
+	/// password panel, and returns the lobby once it is in.</summary>
+	protected static PxHUD Login(PxLogin.LoginType type)
+	{
+		PxLogin button = BootScene.LoginButton(type);
+		button.transform.parent.gameObject.SetActive(true);
+		Click(button);
+		Player.RunUntil(() => PxHUD.instance != null || PxInit.instance.passPanel.activeSelf, 100);
+		if (PxHUD.instance == null) PxInit.instance.passPanel.SetActive(false);
+		Assert.True(Player.RunUntil(() => PxHUD.instance != null, 100), type + " login did not reach the lobby");
+		Player.Frame(3);
+		return PxHUD.instance;
+	}
+
+	/// <summary>Boots and logs in with the recovery ID and password (e.g. Alice's "100.200.300", "alice1").</summary>
+	protected static PxHUD Recover(string id, string password)
+	{
+		Boot();
+		RecoverPanel.instance.id.value = id;
+		RecoverPanel.instance.pass.value = password;
+		return Login(PxLogin.LoginType.Recover);
 	}
 
 	/// <summary>Delivers a press and release as NGUI does.</summary>
