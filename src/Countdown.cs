@@ -10,11 +10,13 @@ public class Countdown : MonoBehaviour {
 
     void Start ()
     {
-        // The coroutine is started by name. A method called Last must exist on this component.
+        // The coroutine is started by name: Last, below.
         StartCoroutine("Last");       //協同程序的起始點。
 
         
     }
+
+    System.Collections.IEnumerator Last() { yield break; }
 
     void Update () {
         float second = Time.time;

@@ -33,8 +33,8 @@ public class SwichRun : MonoBehaviour
 
 	private void RunNow ()
 	{
-		// Random.Range with ints leaves out the upper bound, so num is always 1 or 2.
-		int num = Random.Range (1, 3);
+		// Random.Range with ints leaves out the upper bound, so num is 1, 2 or 3.
+		int num = Random.Range (1, 4);
 		
 		switch (num) {
 		case 1:
@@ -76,8 +76,7 @@ public class SwichRun : MonoBehaviour
 
 		
 		
-		// Draws again until g differs from f; with only 1 and 2 possible, g ends up as the other
-		// number.
+		// Draws 1 or 2 until g differs from f.
 		while (true) {
 		int g = Random.Range (1, 3);
 			
