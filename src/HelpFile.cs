@@ -137,9 +137,9 @@ public class HelpFile : MonoBehaviour {
 
     void gobackPosition(GameObject button) {
         Debug.Log(button.name);
-        // Both comparisons test the same name, so only an object named "goback_position" restores
-        // the view and re-enables betting.
-        if (button.name == "goback_position" || button.name == "goback_position") {
+        // Either back button ("goback_position" or "goback_position2") restores the view and
+        // re-enables betting.
+        if (button.name == "goback_position" || button.name == "goback_position2") {
             titlee_CaptionBG.transform.localPosition = new Vector3(0, 0, 0);
             _gobackPosition.SetActive(false);
             closeCollider(true);

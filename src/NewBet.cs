@@ -159,12 +159,12 @@ public class NewBet : MonoBehaviour {
 
     public void setOdds()
     {
-        for (int i = 0; i < 7; i++)
+        for (int i = 0; i < 8; i++)
         {
             _oddsRandom = Random.Range(1.2f, 8.2f);
             _betOdds[i] = _oddsRandom;
         }
-        for (int i = 7; i < 36; i++)
+        for (int i = 8; i < 36; i++)
         {
             _oddsRandom = Random.Range(1.1f, 15.0f);
             _betOdds[i] = _oddsRandom;
@@ -232,15 +232,15 @@ public class NewBet : MonoBehaviour {
             if (pnum[i] == 7) { pnumNo8 = i + 1; }
         }
         // 顯示開獎結果
-        rankNumHorse.text = (pnum[0] + 1).ToString() + "," + (pnum[1] + 1).ToString() + "," + (pnum[2] + 1).ToString() + "," +
-                            (pnum[3] + 1).ToString() + "," + (pnum[4] + 1).ToString() + "," + (pnum[5] + 1).ToString() + "," +
-                            (pnum[6] + 1).ToString() + "," + (pnum[7] + 1).ToString();
+        rankNumHorse.text = (numList[0] + 1).ToString() + "," + (numList[1] + 1).ToString() + "," + (numList[2] + 1).ToString() + "," +
+                            (numList[3] + 1).ToString() + "," + (numList[4] + 1).ToString() + "," + (numList[5] + 1).ToString() + "," +
+                            (numList[6] + 1).ToString() + "," + (numList[7] + 1).ToString();
         // 紀錄開獎結果
         horseWinAllNumber.Add((int[])pnum.Clone());
-        horseWinScoreOne.Add((pnum[0] + 1).ToString()); horseWinScoreTwo.Add((pnum[1] + 1).ToString());
-        horseWinScoreThree.Add((pnum[2] + 1).ToString()); horseWinScoreFour.Add((pnum[3] + 1).ToString());
-        horseWinScoreFive.Add((pnum[4] + 1).ToString()); horseWinScoreSix.Add((pnum[5] + 1).ToString());
-        horseWinScoreSeven.Add((pnum[6] + 1).ToString()); horseWinScoreEight.Add((pnum[7] + 1).ToString());
+        horseWinScoreOne.Add((numList[0] + 1).ToString()); horseWinScoreTwo.Add((numList[1] + 1).ToString());
+        horseWinScoreThree.Add((numList[2] + 1).ToString()); horseWinScoreFour.Add((numList[3] + 1).ToString());
+        horseWinScoreFive.Add((numList[4] + 1).ToString()); horseWinScoreSix.Add((numList[5] + 1).ToString());
+        horseWinScoreSeven.Add((numList[6] + 1).ToString()); horseWinScoreEight.Add((numList[7] + 1).ToString());
         // 只取最近五次開獎結果
         if (horseWinAllNumber.Count > 5) {
             horseWinAllNumber.RemoveAt(0);
@@ -461,6 +461,7 @@ public class NewBet : MonoBehaviour {
             toGameServerBetTotalSum = 0;
             Debug.Log("錢不夠自動下注");
             Debug.Log("暫時金額顯示 = " + tempCoinAfterBet + "   ,  暫時存放 下注金額 = " + (int)toGameServerBetTotalSum);
+            State.instance.autoBet = false;
             AutoBetButton.instance.changePic();
             clearScore();
         }
