@@ -180,12 +180,13 @@ public static class RaceScene
 	/// <summary>The bet cell of a single (second 0) or of a pair of horses, as NewBet maps them.</summary>
 	public static GameObject Cell(int first, int second = 0) { return NewBet.instance.bet[NewBet.MapUse[first][second]]; }
 
-	/// <summary>Frames until the result panel shows (the race is over), then until betting is back.</summary>
+	/// <summary>Frames until the result panel shows: the race is over.</summary>
 	public static bool RunRace()
 	{
 		return Player.RunUntil(() => PlayerNumClass.instance.awardsResultsPanpal.activeSelf, 3000);
 	}
 
+	/// <summary>Frames until the count after the race has brought betting back.</summary>
 	public static bool RunBackToBetting()
 	{
 		return Player.RunUntil(() => betUI.activeSelf && !PlayerNumClass.instance.awardsResultsPanpal.activeSelf, 600);
@@ -224,6 +225,7 @@ public static class RaceScene
 		Console.WriteLine("1st history: " + s.s1_horseOne.text + ", 2nd: " + s.s1_horseTwo.text + "; board " + s.setWinInfo[0].text + " " + s.SceneWinNumberInfo[0].text);
 		Console.WriteLine("coins : " + PxSave.instance.coin + " (HUD " + PxHUD.instance.m_CoinValue.text + ")");
 		if (!RunBackToBetting()) Console.WriteLine("betting did not come back");
+		Player.Frame(2);
 		Console.WriteLine("back to betting: countdown " + s.betUIsecondTens.spriteName + "/" + s.betUIsecondDigis.spriteName + ", battles reported "
 			+ ZallaDexLogin.GameServer.world.battles.Count + ", wins " + PxSave.instance.win);
 		UICamera.Click(backButton);
