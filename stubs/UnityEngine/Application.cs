@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
-	public enum SystemLanguage { Chinese, English, Japanese, Korean, ChineseSimplified, ChineseTraditional, Unknown }
+	public enum SystemLanguage { Chinese, English, Japanese, Korean, ChineseSimplified, ChineseTraditional }
 
 	// Not Unity: `openedURLs` and `quitRequested` record what the game asked for; `systemLanguage` is settable.
 	public static class Application
@@ -18,9 +18,7 @@ namespace UnityEngine
 		public static void OpenURL(string url) { openedURLs.Add(url); }
 
 		public static void LoadLevel(int index) { SceneManager.LoadScene(index); }
-		public static void LoadLevel(string name) { SceneManager.LoadScene(name); }
 		public static AsyncOperation LoadLevelAdditiveAsync(int index) { return SceneManager.LoadSceneAsync(index, LoadSceneMode.Additive); }
-		public static AsyncOperation LoadLevelAdditiveAsync(string name) { return SceneManager.LoadSceneAsync(name, LoadSceneMode.Additive); }
 	}
 
 	public static class Screen
@@ -36,5 +34,5 @@ namespace UnityEngine
 		public const int SystemSetting = -2;
 	}
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum TextAnchor { UpperCenter }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's assets and drawing parts (Texture2D, Sprite, Shader, Material, Mesh, MeshFilter, Renderer, SpriteRenderer, Camera, Graphics): plain data, no rendering.
+// Stand-in for Unity's assets and drawing parts (Texture2D, Sprite, Material, Mesh, MeshFilter, Renderer, SpriteRenderer, Camera, Graphics): plain data, no rendering.
 //
 // Not Unity: Graphics.drawn lists the DrawMesh calls of the last frame that drew.
 using System.Collections.Generic;
@@ -29,15 +29,8 @@ namespace UnityEngine
 		}
 	}
 
-	public class Shader : Object
-	{
-		public static Shader Find(string name) { return new Shader { name = name }; }
-	}
-
 	public class Material : Object
 	{
-		public Shader shader;
-		public Material(Shader shader) { this.shader = shader; name = shader != null ? shader.name : ""; }
 	}
 
 	// Setters check what Unity checks: a bad array logs Unity's error and leaves the mesh as it was.
@@ -79,7 +72,6 @@ namespace UnityEngine
 			}
 		}
 
-		public void Clear() { verts = new Vector3[0]; uvs = new Vector2[0]; tris = new int[0]; bounds = new Bounds(); }
 
 		public void RecalculateBounds()
 		{
@@ -136,7 +128,6 @@ namespace UnityEngine
 	public class SpriteRenderer : Renderer
 	{
 		public Sprite sprite;
-		public Color color = Color.white;
 
 		public override Bounds bounds
 		{

@@ -1,4 +1,4 @@
-// Stand-in for Unity's script attributes: markers only, except RequireComponent whose types the engine reads (m_Type0..2, as in Unity).
+// Stand-in for Unity's script attributes: markers only, except RequireComponent whose types the engine reads (m_Type0, as in Unity).
 using System;
 
 namespace UnityEngine
@@ -26,8 +26,7 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute
 	{
-		public Type m_Type0, m_Type1, m_Type2;
+		public Type m_Type0;
 		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2) : this(requiredComponent) { m_Type1 = requiredComponent2; }
 	}
 }

@@ -12,7 +12,6 @@ namespace UnityEngine {
 
 		public GameObject() : this("New Game Object") {}
 		public GameObject(string name) : this(name, true, null) {}
-		public GameObject(string name, params Type[] components) : this(name) { foreach (Type t in components) AddComponent(t); }
 		internal GameObject(string name, bool active, Transform parent) {
 			this.name = name ?? "";
 			m_Active = active;
@@ -107,10 +106,6 @@ namespace UnityEngine {
 			foreach (Component c in m_Components) if (type.IsInstanceOfType(c)) return c;
 			return null;
 		}
-		public Component GetComponent(string type) {
-			foreach (Component c in m_Components) if (c.GetType().Name == type) return c;
-			return null;
-		}
 		public T[] GetComponents<T>() {
 			var list = new List<T>();
 			foreach (Component c in m_Components) if (c is T t) list.Add(t);
@@ -187,7 +182,6 @@ namespace UnityEngine {
 			}
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject FindGameObjectWithTag(string tag) { GameObject[] all = FindGameObjectsWithTag(tag); return all.Length > 0 ? all[0] : null; }
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return All(false).FindAll(g => g.m_Tag == tag).ToArray(); }
 

@@ -1,18 +1,18 @@
-// Stand-in for UnityEngine.Input: the host holds keys down or lets them go and moves the pointer; Down/Up edges are found once per frame.
+// Stand-in for UnityEngine.Input: the host holds keys down or lets them go and moves the pointer; Up edges are found once per frame.
 //
 // Host side, not Unity names: Input.SetKey(KeyCode key, bool held) and a settable Input.mousePosition.
-// A key change shows in GetKeyDown/GetKeyUp during the next frame only.
+// A key change shows in GetKeyUp during the next frame only.
 // No hook is needed: the edges are worked out from Time.frameCount, and Player.Reset (frameCount back to 0) lets everything go.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32 }
+	public enum KeyCode { Escape = 27 }
 
 	public static class Input
 	{
 		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), seen = new HashSet<KeyCode>();
-		static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> up = new HashSet<KeyCode>();
 		static int frame;
 		static Vector3 mouse;
 
@@ -27,16 +27,12 @@ namespace UnityEngine
 			if (now == frame) return;
 			if (now < frame) { held.Clear(); seen.Clear(); mouse = Vector3.zero; }
 			frame = now;
-			down.Clear();
 			up.Clear();
-			foreach (KeyCode k in held) if (!seen.Contains(k)) down.Add(k);
 			foreach (KeyCode k in seen) if (!held.Contains(k)) up.Add(k);
 			seen.Clear();
 			seen.UnionWith(held);
 		}
 
-		public static bool GetKey(KeyCode key) { Sync(); return seen.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { Sync(); return down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { Sync(); return up.Contains(key); }
 	}
 }

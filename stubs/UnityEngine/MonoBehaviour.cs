@@ -46,9 +46,6 @@ namespace UnityEngine {
 			co.Step();
 			return co;
 		}
-		public void StopCoroutine(string methodName) { Player.s_Coroutines.ForEach(c => { if (c.m_Owner == this && c.m_Name == methodName) c.m_Done = true; }); }
-		public void StopCoroutine(IEnumerator routine) { Player.s_Coroutines.ForEach(c => { if (c.m_Owner == this && c.m_Root == routine) c.m_Done = true; }); }
-		public void StopCoroutine(Coroutine routine) { if (routine != null && routine.m_Owner == this) routine.m_Done = true; }
 		public void StopAllCoroutines() { Player.s_Coroutines.ForEach(c => { if (c.m_Owner == this) c.m_Done = true; }); }
 
 		// ---- Invoke ----
@@ -61,10 +58,6 @@ namespace UnityEngine {
 			}
 			Player.s_Invokes.Add(new Invocation { owner = this, name = methodName, time = Time.time + time, rate = repeatRate, frame = Time.frameCount });
 		}
-		public void CancelInvoke() { Player.s_Invokes.RemoveAll(i => i.owner == this); }
-		public void CancelInvoke(string methodName) { Player.s_Invokes.RemoveAll(i => i.owner == this && i.name == methodName); }
-		public bool IsInvoking() { return Player.s_Invokes.Exists(i => i.owner == this); }
-		public bool IsInvoking(string methodName) { return Player.s_Invokes.Exists(i => i.owner == this && i.name == methodName); }
 	}
 
 	internal class Invocation {

@@ -6,15 +6,10 @@ namespace UnityEngine {
 	public static class Time {
 		public static float time { get; internal set; }
 		public static float unscaledTime { get; internal set; }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
-		public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
 		public static int frameCount { get; internal set; }
 		public static float timeScale { get; set; } = 1f;
 		public static float deltaTime { get { return Player.frameTime * timeScale; } }
 		public static float unscaledDeltaTime { get { return Player.frameTime; } }
-		public static float smoothDeltaTime { get { return deltaTime; } }
-		public static float fixedDeltaTime { get { return deltaTime; } }
-		internal static float levelLoadTime;
 	}
 
 	public static class Player {
@@ -52,7 +47,7 @@ namespace UnityEngine {
 			s_Destroys.Clear();
 			s_Later.Clear();
 			UnityEngine.SceneManagement.SceneManager.ResetState();
-			Time.time = Time.unscaledTime = Time.levelLoadTime = 0f;
+			Time.time = Time.unscaledTime = 0f;
 			Time.frameCount = 0;
 			Time.timeScale = 1f;
 			s_Phase = 4;

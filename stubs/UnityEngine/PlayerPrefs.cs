@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.PlayerPrefs: ints, floats and strings kept in a JSON file at PlayerPrefs.path, written on every change.
+// Stand-in for UnityEngine.PlayerPrefs: ints and strings kept in a JSON file at PlayerPrefs.path, written on every change.
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -19,7 +19,6 @@ namespace UnityEngine
 			set { file = value; data = null; }
 		}
 
-		public static void Reload() { data = null; Load(); }
 
 		static Dictionary<string, string[]> Load()
 		{
@@ -48,18 +47,12 @@ namespace UnityEngine
 		}
 
 		public static void SetInt(string key, int value) { Set(key, "i", value.ToString(CultureInfo.InvariantCulture)); }
-		public static void SetFloat(string key, float value) { Set(key, "f", value.ToString("R", CultureInfo.InvariantCulture)); }
 		public static void SetString(string key, string value) { Set(key, "s", value ?? ""); }
 
 		public static int GetInt(string key, int defaultValue = 0)
 		{
 			string v = Get(key, "i");
 			return v != null ? int.Parse(v, CultureInfo.InvariantCulture) : defaultValue;
-		}
-		public static float GetFloat(string key, float defaultValue = 0f)
-		{
-			string v = Get(key, "f");
-			return v != null ? float.Parse(v, CultureInfo.InvariantCulture) : defaultValue;
 		}
 		public static string GetString(string key, string defaultValue = "")
 		{
@@ -68,6 +61,5 @@ namespace UnityEngine
 
 		public static bool HasKey(string key) { return Load().ContainsKey(key); }
 		public static void DeleteKey(string key) { if (Load().Remove(key)) Save(); }
-		public static void DeleteAll() { Load().Clear(); Save(); }
 	}
 }

@@ -8,9 +8,7 @@ namespace UnityEngine {
 		internal float m_Progress;
 		internal bool m_Done;
 		public bool allowSceneActivation { get; set; } = true;
-		public int priority { get; set; }
 		public float progress { get { return m_Progress; } }
-		public bool isDone { get { return m_Done; } }
 		public override bool keepWaiting { get { return !m_Done; } }
 	}
 }
@@ -21,9 +19,7 @@ namespace UnityEngine.SceneManagement {
 	public struct Scene {
 		internal SceneManager.Entry m_Entry;
 		public string name { get { return m_Entry?.name; } }
-		public int buildIndex { get { return m_Entry != null ? m_Entry.index : -1; } }
 		public bool isLoaded { get { return m_Entry != null && SceneManager.s_Loaded.Contains(m_Entry); } }
-		public bool IsValid() { return isLoaded; }
 	}
 
 	public static partial class SceneManager {
@@ -41,11 +37,8 @@ namespace UnityEngine.SceneManagement {
 			s_Entries.Add(new Entry { index = buildIndex, name = name, builder = builder });
 		}
 
-		public static int sceneCount { get { return s_Loaded.Count; } }
-		public static int sceneCountInBuildSettings { get { return s_Entries.Count; } }
 		public static Scene GetActiveScene() { return new Scene { m_Entry = s_Active }; }
 		public static Scene GetSceneByName(string name) { return new Scene { m_Entry = s_Loaded.Find(e => Is(e, name)) }; }
-		public static Scene GetSceneByBuildIndex(int buildIndex) { return new Scene { m_Entry = s_Loaded.Find(e => e.index == buildIndex) }; }
 
 		public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) { Request(s_Entries.Find(e => e.index == sceneBuildIndex), "#" + sceneBuildIndex, mode, null); }
 		public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) { Request(s_Entries.Find(e => Is(e, sceneName)), sceneName, mode, null); }
@@ -90,7 +83,6 @@ namespace UnityEngine.SceneManagement {
 				foreach (GameObject go in Player.s_Roots.ToArray()) if (!go.m_DontDestroy) Object.DestroyNow(go);
 				s_Loaded.Clear();
 				s_Active = entry;
-				Time.levelLoadTime = Time.time;
 			}
 			s_Loaded.Remove(entry);
 			s_Loaded.Add(entry);

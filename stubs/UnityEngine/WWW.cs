@@ -16,7 +16,6 @@ namespace UnityEngine
 		internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
 
 		public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
-		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
 	}
 
 	public class WWW : CustomYieldInstruction
@@ -33,7 +32,6 @@ namespace UnityEngine
 
 		public readonly string url;
 
-		public WWW(string url) : this(url, (WWWForm)null) { }
 
 		public WWW(string url, WWWForm form)
 		{
@@ -100,7 +98,6 @@ namespace UnityEngine
 		}
 
 		public string error { get { return isDone ? fail : null; } }
-		public byte[] bytes { get { return isDone ? body : new byte[0]; } }
 		public string text { get { return isDone ? Encoding.UTF8.GetString(body) : ""; } }
 	}
 }
