@@ -1,4 +1,4 @@
-// Stand-in for the maker's ZalladexConnection library: the game's TCP session key and the multiplayer room check, on the stand-in server.
+// Stand-in for the maker's ZalladexConnection library: the game's TCP session (no key is kept: nothing reads it) and the multiplayer room check, on the stand-in server.
 using System;
 using SimpleJSON;
 using UnityEngine;
@@ -9,10 +9,8 @@ namespace ZalladexConnection
 	public class TcpNetwork
 	{
 		public static TcpNetwork instance = new TcpNetwork();
-		/// <summary>The session key in use (from GameServer.updatePKey), null before setkey.</summary>
-		public string key;
 
-		public void setkey() { key = GameServer.pKey; }
+		public void setkey() { }
 	}
 
 	public class MultiplayerNetwork

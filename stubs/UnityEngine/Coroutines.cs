@@ -22,18 +22,14 @@ namespace UnityEngine {
 
 	public sealed class Coroutine : YieldInstruction {
 		internal readonly MonoBehaviour m_Owner;
-		internal readonly IEnumerator m_Root;
-		internal readonly string m_Name;
 		internal bool m_Done;
 		readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
 		object m_Wait;
 		float m_Until;
 		int m_Frame;   // the frame from which it may resume
 
-		internal Coroutine(MonoBehaviour owner, IEnumerator routine, string name) {
+		internal Coroutine(MonoBehaviour owner, IEnumerator routine) {
 			m_Owner = owner;
-			m_Root = routine;
-			m_Name = name;
 			m_Stack.Push(routine);
 		}
 

@@ -10,6 +10,5 @@ namespace UnityEngine
 		public static void Log(object message) { Player.logs.Add(Text(message)); }
 		public static void LogWarning(object message) { Player.warnings.Add(Text(message)); }
 		public static void LogError(object message) { Player.errors.Add(Text(message)); }
-		public static void LogException(Exception exception) { Player.errors.Add(exception.ToString()); }
 	}
 }

@@ -27,7 +27,6 @@ namespace UnityEngine {
 		public GameObject gameObject { get { return this; } }
 		public int layer { get; set; }
 		public string tag { get { return m_Tag; } set { m_Tag = value; } }
-		public bool CompareTag(string tag) { return m_Tag == tag; }
 
 		// ---- Activation ----
 		public bool activeSelf { get { return m_Active; } }
@@ -106,11 +105,6 @@ namespace UnityEngine {
 			foreach (Component c in m_Components) if (type.IsInstanceOfType(c)) return c;
 			return null;
 		}
-		public T[] GetComponents<T>() {
-			var list = new List<T>();
-			foreach (Component c in m_Components) if (c is T t) list.Add(t);
-			return list.ToArray();
-		}
 		public T GetComponentInChildren<T>(bool includeInactive = false) {
 			T[] all = GetComponentsInChildren<T>(includeInactive);
 			return all.Length > 0 ? all[0] : default(T);
@@ -125,17 +119,6 @@ namespace UnityEngine {
 			foreach (Component c in go.m_Components) if (c is T t) list.Add(t);
 			foreach (Transform child in go.m_Transform.m_Children) Collect(child.gameObject, includeInactive, list);
 		}
-		public T GetComponentInParent<T>() {
-			T[] all = GetComponentsInParent<T>();
-			return all.Length > 0 ? all[0] : default(T);
-		}
-		public T[] GetComponentsInParent<T>(bool includeInactive = false) {
-			var list = new List<T>();
-			for (Transform t = m_Transform; t != null; t = t.m_Parent)
-				if (includeInactive || t.gameObject.activeInHierarchy)
-					foreach (Component c in t.gameObject.m_Components) if (c is T x) list.Add(x);
-			return list.ToArray();
-		}
 
 		// ---- Messages ----
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
@@ -145,18 +128,6 @@ namespace UnityEngine {
 			if (!activeInHierarchy) return;
 			if (!Messages.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
 				Player.errors.Add("SendMessage " + methodName + " has no receiver! (" + name + ")");
-		}
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
-			bool got = false;
-			foreach (Transform t in GetComponentsInChildren<Transform>()) got |= Messages.Send(t.gameObject, methodName, value);
-			if (!got && options == SendMessageOptions.RequireReceiver && activeInHierarchy)
-				Player.errors.Add("BroadcastMessage " + methodName + " has no receiver! (" + name + ")");
-		}
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
-			bool got = false;
-			foreach (Transform t in GetComponentsInParent<Transform>()) got |= Messages.Send(t.gameObject, methodName, value);
-			if (!got && options == SendMessageOptions.RequireReceiver && activeInHierarchy)
-				Player.errors.Add("SendMessageUpwards " + methodName + " has no receiver! (" + name + ")");
 		}
 
 		// ---- Finding ----
@@ -182,8 +153,6 @@ namespace UnityEngine {
 			}
 			return null;
 		}
-		public static GameObject FindGameObjectWithTag(string tag) { GameObject[] all = FindGameObjectsWithTag(tag); return all.Length > 0 ? all[0] : null; }
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return All(false).FindAll(g => g.m_Tag == tag).ToArray(); }
 
 		// ---- Cloning (Instantiate) ----
 		internal static GameObject CloneShell(GameObject src, Transform parent, Dictionary<object, object> map) {

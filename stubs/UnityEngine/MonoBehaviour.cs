@@ -24,7 +24,7 @@ namespace UnityEngine {
 		internal void Deactivate() { Disable(); StopAllCoroutines(); }
 
 		// ---- Coroutines ----
-		public Coroutine StartCoroutine(IEnumerator routine) { return Start(routine, null); }
+		public Coroutine StartCoroutine(IEnumerator routine) { return Start(routine); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 		public Coroutine StartCoroutine(string methodName, object value) {
 			MethodInfo m = Messages.Find(GetType(), methodName, value);
@@ -33,15 +33,15 @@ namespace UnityEngine {
 				return null;
 			}
 			IEnumerator routine = Messages.Invoke(this, m, value) as IEnumerator;
-			return routine != null ? Start(routine, methodName) : null;
+			return routine != null ? Start(routine) : null;
 		}
-		Coroutine Start(IEnumerator routine, string methodName) {
+		Coroutine Start(IEnumerator routine) {
 			if (routine == null) { Player.errors.Add("StartCoroutine: the routine is null (" + GetType().Name + ")"); return null; }
 			if (!Alive(this) || !gameObject.activeInHierarchy) {
 				Player.errors.Add("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
 				return null;
 			}
-			var co = new Coroutine(this, routine, methodName);
+			var co = new Coroutine(this, routine);
 			Player.s_Coroutines.Add(co);
 			co.Step();
 			return co;

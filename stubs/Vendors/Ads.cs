@@ -1,7 +1,6 @@
 // Stand-in for the ad SDKs (Chartboost, AppLovin, Ultimate Mobile's UM_AdManager with its Google banner): nothing is shown;
 // each call is recorded in the SDK's `requests` list ("cacheInterstitial:Default", "StartInterstitialAd", "ShowBanner:1", ...).
-// Cached ads and banners become ready at the start of the next frame. Test hook: Chartboost.DismissForTest()
-// (the player closes the shown interstitial: didDismissInterstitial next frame).
+// Cached ads and banners become ready at the start of the next frame.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -50,14 +49,6 @@ namespace ChartboostSDK
 			if (shown == null && cached.Remove(location)) shown = location;
 		}
 
-		public static void DismissForTest()
-		{
-			CBLocation l = shown;
-			if (l == null) return;
-			shown = null;
-			Player.Later(() => didDismissInterstitial?.Invoke(l));
-		}
-
 		internal static void Reset() { requests.Clear(); cached.Clear(); shown = null; started = false; }
 	}
 }
@@ -65,20 +56,17 @@ namespace ChartboostSDK
 public static class AppLovin
 {
 	public static List<string> requests = new List<string>();
-	public static string sdkKey;
 
-	public static void SetSdkKey(string key) { sdkKey = key; requests.Add("SetSdkKey:" + key); }
+	public static void SetSdkKey(string key) { requests.Add("SetSdkKey:" + key); }
 	public static void InitializeSdk() { requests.Add("InitializeSdk"); }
 	public static void ShowInterstitial() { requests.Add("ShowInterstitial"); }
 }
 
-public enum GADBannerSize { BANNER, SMART_BANNER, MEDIUM_RECTANGLE, FULL_BANNER, LEADERBOARD }
+public enum GADBannerSize { BANNER }
 
 public class GoogleMobileAdBanner
 {
 	public int id;
-	public TextAnchor anchor;
-	public GADBannerSize size;
 	public bool IsLoaded, IsOnScreen;
 
 	public void Show() { if (IsLoaded) IsOnScreen = true; }
@@ -95,7 +83,7 @@ public static class UM_AdManager
 
 	public static int CreateAdBanner(TextAnchor anchor, GADBannerSize size)
 	{
-		GoogleMobileAdBanner b = new GoogleMobileAdBanner { id = ++lastID, anchor = anchor, size = size };
+		GoogleMobileAdBanner b = new GoogleMobileAdBanner { id = ++lastID };
 		banners[b.id] = b;
 		requests.Add("CreateAdBanner:" + b.id + ":" + anchor + ":" + size);
 		Player.Later(() => b.IsLoaded = true);

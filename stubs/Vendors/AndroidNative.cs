@@ -23,8 +23,6 @@ public abstract class SA_Singleton<T> : MonoBehaviour where T : MonoBehaviour
 			return _instance;
 		}
 	}
-
-	public static bool HasInstance { get { return (MonoBehaviour)_instance != null; } }
 }
 
 public class UM_NotificationController : SA_Singleton<UM_NotificationController>
@@ -32,7 +30,7 @@ public class UM_NotificationController : SA_Singleton<UM_NotificationController>
 	public class LocalNotification
 	{
 		public int id;
-		public string title, message;
+		public string title;
 		public int seconds;
 	}
 
@@ -41,16 +39,15 @@ public class UM_NotificationController : SA_Singleton<UM_NotificationController>
 
 	public int ScheduleLocalNotification(string title, string message, int seconds)
 	{
-		LocalNotification n = new LocalNotification { id = ++lastID, title = title, message = message, seconds = seconds };
+		LocalNotification n = new LocalNotification { id = ++lastID, title = title, seconds = seconds };
 		scheduled.Add(n);
 		return n.id;
 	}
 
-	public void CancelLocalNotification(int id) { scheduled.RemoveAll(n => n.id == id); }
 	public void CancelAllLocalNotifications() { scheduled.Clear(); }
 }
 
-public enum AndroidDialogResult { YES, NO, NEUTRAL, CLOSED }
+public enum AndroidDialogResult { YES, NO }
 
 public class AndroidDialog
 {
@@ -58,13 +55,11 @@ public class AndroidDialog
 	public static AndroidDialog current;
 
 	public event Action<AndroidDialogResult> ActionComplete;
-	public string title, message, yes, no;
-
-	public static AndroidDialog Create(string title, string message) { return Create(title, message, "Yes", "No"); }
+	public string message;
 
 	public static AndroidDialog Create(string title, string message, string yes, string no)
 	{
-		AndroidDialog d = new AndroidDialog { title = title, message = message, yes = yes, no = no };
+		AndroidDialog d = new AndroidDialog { message = message };
 		opened.Add(d);
 		current = d;
 		return d;

@@ -1,6 +1,6 @@
 // Stand-in for Dark Tonic's Master Audio: nothing is heard; each sound asked for is recorded with the volume it would play at.
 // Test hooks: `played` (sound names, in order), `playedVolumes` (same order: volumePercentage x MasterVolumeLevel;
-// a sound asked for at volume 0 is still recorded, with 0), `currentPlaylist`. VendorStandIns.Reset() clears them.
+// a sound asked for at volume 0 is still recorded, with 0). VendorStandIns.Reset() clears them.
 using System.Collections.Generic;
 
 namespace DarkTonic.MasterAudio
@@ -9,7 +9,6 @@ namespace DarkTonic.MasterAudio
 	{
 		public static List<string> played = new List<string>();
 		public static List<float> playedVolumes = new List<float>();
-		public static string currentPlaylist;
 
 		static float masterVolume = 1f, playlistVolume = 1f;
 		public static float MasterVolumeLevel { get { return masterVolume; } set { masterVolume = UnityEngine.Mathf.Clamp01(value); } }
@@ -25,14 +24,12 @@ namespace DarkTonic.MasterAudio
 
 		public static void ChangePlaylistByName(string playlistName, bool playFirstClip = true)
 		{
-			currentPlaylist = playlistName;
 		}
 
 		internal static void Reset()
 		{
 			played.Clear();
 			playedVolumes.Clear();
-			currentPlaylist = null;
 			masterVolume = playlistVolume = 1f;
 		}
 	}

@@ -1,8 +1,8 @@
 // Stand-in for the Tapjoy SDK: connection, user ID, placements (the offerwall) and the virtual currency account kept
 // on Tapjoy's side, all in memory; every answer comes through its event at the start of the next frame (Player.Later).
 // Test hooks: `Tapjoy.requests` (calls made, e.g. "Connect", "SetUserID:123", "RequestContent:Offerwall",
-// "ShowContent:Offerwall", "GetCurrencyBalance", "SpendCurrency:5"), `Tapjoy.balance`, `Tapjoy.EarnForTest(amount)`
-// (an offer completed: the balance grows and the next GetCurrencyBalance answer raises OnEarnedCurrency first),
+// "ShowContent:Offerwall", "GetCurrencyBalance"), `Tapjoy.EarnForTest(amount)`
+// (an offer completed: the next GetCurrencyBalance answer raises OnEarnedCurrency),
 // `Tapjoy.CloseContentForTest()` (the player closes the shown placement: OnContentDismiss next frame).
 using System;
 using System.Collections.Generic;
@@ -13,18 +13,10 @@ namespace TapjoyUnity
 	public static class Tapjoy
 	{
 		public static event Action OnConnectSuccess;
-		public static event Action OnConnectFailure;
-		public static event Action<string, int> OnGetCurrencyBalanceResponse;
-		public static event Action<string> OnGetCurrencyBalanceResponseFailure;
-		public static event Action<string, int> OnSpendCurrencyResponse;
-		public static event Action<string> OnSpendCurrencyResponseFailure;
-		public static event Action<string, int> OnAwardCurrencyResponse;
-		public static event Action<string> OnAwardCurrencyResponseFailure;
 		public static event Action<string, int> OnEarnedCurrency;
 
 		public static List<string> requests = new List<string>();
 		public static string currencyName = "Gems";
-		public static int balance;
 		public static string userID;
 		static int earnedUnseen;
 		static bool connecting;
@@ -51,44 +43,18 @@ namespace TapjoyUnity
 			requests.Add("GetCurrencyBalance");
 			Player.Later(() =>
 			{
-				if (!IsConnected) { OnGetCurrencyBalanceResponseFailure?.Invoke("Tapjoy is not connected"); return; }
+				if (!IsConnected) return;
 				if (earnedUnseen > 0)
 				{
 					int e = earnedUnseen;
 					earnedUnseen = 0;
 					OnEarnedCurrency?.Invoke(currencyName, e);
 				}
-				OnGetCurrencyBalanceResponse?.Invoke(currencyName, balance);
 			});
 		}
-
-		public static void SpendCurrency(int amount)
-		{
-			requests.Add("SpendCurrency:" + amount);
-			Player.Later(() =>
-			{
-				if (!IsConnected) OnSpendCurrencyResponseFailure?.Invoke("Tapjoy is not connected");
-				else if (amount > balance) OnSpendCurrencyResponseFailure?.Invoke("Balance too low");
-				else { balance -= amount; OnSpendCurrencyResponse?.Invoke(currencyName, balance); }
-			});
-		}
-
-		public static void AwardCurrency(int amount)
-		{
-			requests.Add("AwardCurrency:" + amount);
-			Player.Later(() =>
-			{
-				if (!IsConnected) { OnAwardCurrencyResponseFailure?.Invoke("Tapjoy is not connected"); return; }
-				balance += amount;
-				OnAwardCurrencyResponse?.Invoke(currencyName, balance);
-			});
-		}
-
-		public static void ShowDefaultEarnedCurrencyAlert() { requests.Add("ShowDefaultEarnedCurrencyAlert"); }
 
 		public static void EarnForTest(int amount)
 		{
-			balance += amount;
 			earnedUnseen += amount;
 		}
 
@@ -97,7 +63,7 @@ namespace TapjoyUnity
 		internal static void Reset()
 		{
 			requests.Clear();
-			balance = earnedUnseen = 0;
+			earnedUnseen = 0;
 			userID = null;
 			IsConnected = connecting = false;
 			TJPlacement.shown = null;
@@ -106,10 +72,6 @@ namespace TapjoyUnity
 
 	public class TJPlacement
 	{
-		public static event Action<TJPlacement> OnRequestSuccess;
-		public static event Action<TJPlacement, string> OnRequestFailure;
-		public static event Action<TJPlacement> OnContentReady;
-		public static event Action<TJPlacement> OnContentShow;
 		public static event Action<TJPlacement> OnContentDismiss;
 
 		// The placement on screen now (null when none).
@@ -121,19 +83,15 @@ namespace TapjoyUnity
 		TJPlacement(string aName) { name = aName; }
 
 		public static TJPlacement CreatePlacement(string eventName) { return new TJPlacement(eventName); }
-		public string GetName() { return name; }
 		public bool IsContentReady() { return ready; }
-		public bool IsContentAvailable() { return ready; }
 
 		public void RequestContent()
 		{
 			Tapjoy.requests.Add("RequestContent:" + name);
 			Player.Later(() =>
 			{
-				if (!Tapjoy.IsConnected) { OnRequestFailure?.Invoke(this, "Tapjoy is not connected"); return; }
-				OnRequestSuccess?.Invoke(this);
+				if (!Tapjoy.IsConnected) return;
 				ready = true;
-				OnContentReady?.Invoke(this);
 			});
 		}
 
@@ -143,7 +101,6 @@ namespace TapjoyUnity
 			if (!ready || shown != null) return;
 			ready = false;
 			shown = this;
-			Player.Later(() => OnContentShow?.Invoke(this));
 		}
 
 		internal static void Dismiss()

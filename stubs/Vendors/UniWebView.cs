@@ -6,7 +6,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum UniWebViewTransitionEdge { None, Top, Left, Bottom, Right }
+public enum UniWebViewTransitionEdge { None }
 
 public enum UniWebViewOrientation { Portrait, LandScape }
 
@@ -19,16 +19,14 @@ public struct UniWebViewEdgeInsets
 
 public struct UniWebViewMessage
 {
-	public string rawMessage, scheme, path;
+	public string path;
 	public Dictionary<string, string> args;
 
 	// "scheme://path?key=value&key2=value2", parts unescaped.
 	public UniWebViewMessage(string raw)
 	{
-		rawMessage = raw;
 		args = new Dictionary<string, string>();
 		int s = raw.IndexOf("://", StringComparison.Ordinal);
-		scheme = s < 0 ? "" : raw.Substring(0, s);
 		string rest = s < 0 ? raw : raw.Substring(s + 3);
 		int q = rest.IndexOf('?');
 		path = Uri.UnescapeDataString(q < 0 ? rest : rest.Substring(0, q));
@@ -93,11 +91,6 @@ public class UniWebView : MonoBehaviour
 	{
 		shown = false;
 		if (finishAction != null) Player.Later(finishAction);
-	}
-
-	public void EvaluatingJavaScript(string javaScript)
-	{
-		Player.Later(() => { if (this != null) OnEvalJavaScriptFinished?.Invoke(this, ""); });
 	}
 
 	public static void ReceiveMessageForTest(string rawMessage)

@@ -9,7 +9,6 @@ public static class VendorStandIns
 		TapjoyUnity.Tapjoy.Reset();
 		ChartboostSDK.Chartboost.Reset();
 		AppLovin.requests.Clear();
-		AppLovin.sdkKey = null;
 		UM_AdManager.Reset();
 		AndroidDialog.Reset();
 		UniWebView.Reset();

@@ -8,7 +8,7 @@
 //   GameServer.IMEI                 this device's id (qlogin/rlogin/FB/Google bind the account to it).
 //   GameServer.fbUserID, googleUserID  the identities that loginFB/loginGoogle/bindFB/bindG sign in with.
 //   GameServer.timeOffset           added to the clock: ServerTime = UtcNow + timeOffset (e.g. a day later).
-//   GameServer.pKey, language       the session key from updatePKey; the session language.
+//   GameServer.language             the session language.
 // Initial world: see Reset (recovery ID / password): Alice 100.200.300 / alice1, Bob 123.456.789 / bob22,
 //   Chen 234.567.891 / chen33, Yuki 345.678.912 / yuki44 (Facebook 100000000000777), Dave 456.789.123 / dave55.
 // Every call answers (error, message) through its callback via Player.Later; error == null on success.
@@ -44,10 +44,8 @@ namespace ZallaDexLogin
 		public static string IMEI;
 		public static string fbUserID, googleUserID;
 		public static TimeSpan timeOffset;
-		public static string pKey;
 		public static string language = "en";
 		public static string gameID = string.Empty;
-		public static string gameVersion = string.Empty;
 		public static string GameID { get { return gameID; } }
 		public static DateTime ServerTime { get { return DateTime.UtcNow + timeOffset; } }
 
@@ -59,7 +57,7 @@ namespace ZallaDexLogin
 		public static Reward[] CheckinList;
 		public static DailyMission[] Daily;
 		public static Trophy[] Trophy;
-		public static Friend[] FriendList, InviteList, FriendSearched, Leaderboard;
+		public static Friend[] FriendList, InviteList, FriendSearched;
 		public static MailEntry[] Mail;
 		public static BuildEntry[] BuildList;
 
@@ -109,13 +107,11 @@ namespace ZallaDexLogin
 			fbUserID = "100000000000001";
 			googleUserID = "g-104000000000001";
 			timeOffset = TimeSpan.Zero;
-			pKey = null;
 			language = "en";
 			me = null;
 			nobody = null;
 			pictures.Clear();
 			FriendSearched = new Friend[0];
-			Leaderboard = new Friend[0];
 			DateTime now = ServerTime;
 			PlayerInfo alice = Account("100.200.300", "Alice|TLE00001", "alice1", "device-alice", 2400, 52000, 120, now.AddMinutes(-10));
 			PlayerInfo bob = Account("123.456.789", "Bob", "bob22", "device-bob", 500, 8000, 15, now.AddHours(-5));
@@ -131,8 +127,8 @@ namespace ZallaDexLogin
 			foreach(PlayerInfo o in new[] { bob, yuki }) { alice.friends.Add(o.pid); o.friends.Add(alice.pid); }
 			chen.requestsOut.Add(alice.pid); alice.requestsIn.Add(chen.pid);
 			alice.requestsOut.Add(dave.pid); dave.requestsIn.Add(alice.pid);
-			alice.mail.Add(new MailEntry { id = world.nextMailId++, sender = bob.pid, senderNick = "Bob", subject = "Hi", message = "Race tonight?", time = now.AddHours(-6) });
-			alice.mail.Add(new MailEntry { id = world.nextMailId++, sender = yuki.pid, senderNick = "ゆき", subject = "Thanks", message = "Good luck!", coin = 200, isRead = true, time = now.AddDays(-1) });
+			alice.mail.Add(new MailEntry { id = world.nextMailId++, sender = bob.pid, subject = "Hi", message = "Race tonight?", time = now.AddHours(-6) });
+			alice.mail.Add(new MailEntry { id = world.nextMailId++, sender = yuki.pid, subject = "Thanks", message = "Good luck!", coin = 200, isRead = true, time = now.AddDays(-1) });
 			Sync();
 		}
 
@@ -142,7 +138,7 @@ namespace ZallaDexLogin
 			p.stats["coin"] = coin; p.stats["gem"] = gem; p.stats["credit"] = 0; p.stats["xp"] = xp; p.stats["win"] = 0;
 			p.stats["playerLvl"] = Level(xp);
 			p.items["TLE00000"] = 1;
-			p.builds.Add(new BuildEntry { name = "stable", cooldown = lastSeen });
+			p.builds.Add(new BuildEntry { cooldown = lastSeen });
 			world.players.Add(p);
 			return p;
 		}
@@ -244,7 +240,7 @@ namespace ZallaDexLogin
 		{
 			bool daily = m.name[0] == 'D';
 			int value = p.Stat(m.field) - (daily && p.dailyBase.TryGetValue(m.field, out int b) ? b : 0);
-			return new T { TrophyName = m.name, field = m.field, target = m.target, reward = m.reward,
+			return new T { TrophyName = m.name, field = m.field, reward = m.reward,
 				achieved = value >= m.target, collected = (daily ? p.dailyCollected : p.trophiesCollected).Contains(m.name),
 				progress = Math.Min(value, m.target) + "/" + m.target };
 		}
@@ -263,21 +259,19 @@ namespace ZallaDexLogin
 
 		// ---- session ----
 
-		public static void setGame(string id, string version) { gameID = id; gameVersion = version; }
+		public static void setGame(string id, string version) { gameID = id; }
 		public static void SetLang(string lang) { language = lang; if(me != null) me.language = lang; }
 
 		public static void updatePKey(ZallaDexCallback cb)
 		{
-			Call(() => pKey = Convert.ToHexString(System.Security.Cryptography.RandomNumberGenerator.GetBytes(16)), cb);
+			Call(() => Convert.ToHexString(System.Security.Cryptography.RandomNumberGenerator.GetBytes(16)), cb);
 		}
 
 		/// <summary>Ends the session (the world stays).</summary>
 		public static void Release()
 		{
 			me = null;
-			pKey = null;
 			FriendSearched = new Friend[0];
-			Leaderboard = new Friend[0];
 			Sync();
 		}
 
@@ -450,7 +444,6 @@ namespace ZallaDexLogin
 		{
 			Call(() => {
 				Me();
-				Leaderboard = world.players.OrderByDescending(o => o.Stat(field)).Take(50).Select(o => ToFriend(o, 2)).ToArray();
 				return string.Join("\n", world.players.OrderByDescending(o => o.Stat(field)).Take(50).Select(o => o.pid + "|" + o.nick + "|" + o.Stat(field)));
 			}, cb);
 		}
@@ -525,7 +518,7 @@ namespace ZallaDexLogin
 				int cost = coin + (int)Math.Ceiling(coin * 0.05f);
 				if(p.Stat("coin") < cost) throw new Refused("Not enough coin");
 				p.Add("coin", -cost);
-				MailEntry mail = new MailEntry { id = world.nextMailId++, sender = p.pid, senderNick = p.nick.Split('|')[0],
+				MailEntry mail = new MailEntry { id = world.nextMailId++, sender = p.pid,
 					subject = subject, message = message, coin = coin, time = ServerTime };
 				o.mail.Add(mail);
 				return mail.id + "|" + o.pid;

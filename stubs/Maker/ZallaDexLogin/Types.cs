@@ -41,7 +41,6 @@ namespace ZallaDexLogin
 	{
 		public string TrophyName;
 		public string field;
-		public int target;
 		public Reward reward;
 		public bool achieved;
 		public bool collected;
@@ -68,7 +67,6 @@ namespace ZallaDexLogin
 	{
 		public int id;
 		public string sender;
-		public string senderNick;
 		public string subject;
 		public string message;
 		public int coin;
@@ -78,7 +76,6 @@ namespace ZallaDexLogin
 
 	public class BuildEntry
 	{
-		public string name;
 		public DateTime cooldown;
 	}
 
