@@ -78,11 +78,6 @@ public class UITextList : MonoBehaviour {
 		Show();
 	}
 
-	public void Clear() {
-		paragraphs.Clear();
-		Show();
-	}
-
 	void Show() {
 		if (textLabel != null) textLabel.text = string.Join("\n", paragraphs);
 	}
@@ -93,7 +88,6 @@ public class UITooltip : MonoBehaviour {
 	static UITooltip mInstance;
 	/// <summary>The last text shown (kept after Hide).</summary>
 	public static string shownText;
-	public static bool isVisible;
 
 	public UILabel text;
 
@@ -103,14 +97,12 @@ public class UITooltip : MonoBehaviour {
 	public static void Show(string tooltipText) {
 		if (string.IsNullOrEmpty(tooltipText)) { Hide(); return; }
 		shownText = tooltipText;
-		isVisible = true;
 		if (mInstance == null) return;
 		if (mInstance.text != null) mInstance.text.text = tooltipText;
 		mInstance.SetAlpha(1f);
 	}
 
 	public static void Hide() {
-		isVisible = false;
 		if (mInstance != null) mInstance.SetAlpha(0f);
 	}
 

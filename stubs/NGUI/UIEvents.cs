@@ -29,8 +29,6 @@ public class EventDelegate {
 		set { mMethodName = value; mCachedCallback = null; }
 	}
 
-	public bool isValid { get { return mCachedCallback != null || (mTarget != null && !string.IsNullOrEmpty(mMethodName)); } }
-
 	public void Set(Callback call) {
 		mCachedCallback = call;
 		mTarget = call != null ? call.Target as MonoBehaviour : null;

@@ -21,8 +21,6 @@ public abstract class UIWidgetContainer : MonoBehaviour {
 
 /// <summary>Fixed cells: the children in order, maxPerLine to a line (0: one line), from the grid's origin to the right and down.</summary>
 public class UIGrid : UIWidgetContainer {
-	public enum Arrangement { Horizontal, Vertical }
-	public Arrangement arrangement = Arrangement.Horizontal;
 	public int maxPerLine = 0;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
@@ -33,21 +31,17 @@ public class UIGrid : UIWidgetContainer {
 			int along = maxPerLine > 0 ? i % maxPerLine : i;
 			int across = maxPerLine > 0 ? i / maxPerLine : 0;
 			float z = list[i].localPosition.z;
-			list[i].localPosition = arrangement == Arrangement.Horizontal
-				? new Vector3(along * cellWidth, -across * cellHeight, z)
-				: new Vector3(across * cellWidth, -along * cellHeight, z);
+			list[i].localPosition = new Vector3(along * cellWidth, -across * cellHeight, z);
 		}
 	}
 }
 
 /// <summary>
 /// Cells sized by the children's widgets: columns children to a row (0: one row), each column as wide as its
-/// widest child and each row as tall as its tallest, padding around each cell; rows go down (or up).
+/// widest child and each row as tall as its tallest, padding around each cell; rows go down.
 /// </summary>
 public class UITable : UIWidgetContainer {
-	public enum Direction { Down, Up }
 	public int columns = 0;
-	public Direction direction = Direction.Down;
 	public Vector2 padding = Vector2.zero;
 
 	/// <summary>The children in order, without the inactive ones when hideInactive.</summary>
@@ -79,7 +73,7 @@ public class UITable : UIWidgetContainer {
 			for (int c = 0; c < cols && r * cols + c < list.Count; c++) {
 				int i = r * cols + c;
 				float cy = y + padding.y + size[i].y * 0.5f;
-				list[i].localPosition = new Vector3(x + padding.x + size[i].x * 0.5f, direction == Direction.Down ? -cy : cy, list[i].localPosition.z);
+				list[i].localPosition = new Vector3(x + padding.x + size[i].x * 0.5f, -cy, list[i].localPosition.z);
 				x += colWidth[c] + padding.x * 2f;
 			}
 			y += rowHeight[r] + padding.y * 2f;

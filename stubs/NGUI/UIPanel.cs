@@ -6,7 +6,6 @@ public class UIPanel : UIRect {
 	public delegate void OnClippingMoved(UIPanel panel);
 	/// <summary>Called whenever clipOffset changes.</summary>
 	public OnClippingMoved onClipMove;
-	public int depth;
 
 	[SerializeField] float mAlpha = 1f;
 	[SerializeField] Vector2 mClipOffset = Vector2.zero;
@@ -30,7 +29,7 @@ public class UIPanel : UIRect {
 /// clip region follows the content. A drag moves it at once and leaves momentum that runs out after release.
 /// </summary>
 public class UIScrollView : MonoBehaviour {
-	public enum Movement { Horizontal, Vertical, Unrestricted }
+	public enum Movement { Horizontal, Vertical }
 	public Movement movement = Movement.Horizontal;
 	public float momentumAmount = 35f;
 	/// <summary>Distance still to travel after the drag is released.</summary>
@@ -48,8 +47,7 @@ public class UIScrollView : MonoBehaviour {
 
 	Vector3 Constrain(Vector2 delta) {
 		if (movement == Movement.Horizontal) return new Vector3(delta.x, 0f, 0f);
-		if (movement == Movement.Vertical) return new Vector3(0f, delta.y, 0f);
-		return new Vector3(delta.x, delta.y, 0f);
+		return new Vector3(0f, delta.y, 0f);
 	}
 
 	/// <summary>A drag of delta pixels along the allowed axes.</summary>

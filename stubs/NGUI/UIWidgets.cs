@@ -6,12 +6,11 @@ public abstract class UIRect : MonoBehaviour {
 	public abstract float alpha { get; set; }
 }
 
-/// <summary>Base of what is drawn: colour (its alpha included), size in pixels, depth. Pivot is the centre.</summary>
+/// <summary>Base of what is drawn: colour (its alpha included), size in pixels. Pivot is the centre.</summary>
 public class UIWidget : UIRect {
 	[SerializeField] Color mColor = Color.white;
 	public int width = 100;
 	public int height = 100;
-	public int depth;
 
 	public Color color { get { return mColor; } set { mColor = value; } }
 	public override float alpha { get { return mColor.a; } set { mColor.a = Mathf.Clamp01(value); } }
@@ -57,14 +56,11 @@ public class UITexture : UIWidget {
 
 /// <summary>A widget that draws a Unity sprite.</summary>
 public class UI2DSprite : UIWidget {
-	public Sprite sprite2D;
 }
 
 public class UISpriteData {
 	public string name = "";
-	public int x, y, width, height;
-	public UISpriteData() {}
-	public UISpriteData(string name, int width, int height) { this.name = name; this.width = width; this.height = height; }
+	public int width, height;
 }
 
 /// <summary>A named set of sprites with their sizes in pixels.</summary>

@@ -2,7 +2,6 @@
 // A missing key reads as a node equal to null (Value "", AsInt 0) that joins its parent once something is set on it.
 // JSON.Parse / JSONNode.Parse answer null for empty or malformed text.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
@@ -20,15 +19,10 @@ namespace SimpleJSON
 		public virtual int Count { get { return 0; } }
 		public virtual void Add(string aKey, JSONNode aItem) { }
 		public virtual void Add(JSONNode aItem) { Add(null, aItem); }
-		public virtual JSONNode Remove(string aKey) { return null; }
 		public virtual IEnumerable<JSONNode> Children { get { yield break; } }
-		public IEnumerable<JSONNode> Childs { get { return Children; } }
 		public virtual bool IsNull { get { return false; } }
 		// Sets this node's leaf value; quoted = written as a JSON string, else as a raw token (number, true/false).
 		internal virtual void SetData(string data, bool quoted) { }
-
-		public IEnumerator GetEnumerator() { return Enumerate(); }
-		protected virtual IEnumerator Enumerate() { return Children.GetEnumerator(); }
 
 		public int AsInt
 		{
@@ -40,18 +34,11 @@ namespace SimpleJSON
 			get { float v; return float.TryParse(Value, NumberStyles.Float, inv, out v) ? v : 0f; }
 			set { SetData(value.ToString(inv), false); }
 		}
-		public double AsDouble
-		{
-			get { double v; return double.TryParse(Value, NumberStyles.Float, inv, out v) ? v : 0.0; }
-			set { SetData(value.ToString(inv), false); }
-		}
 		public bool AsBool
 		{
 			get { bool v; return bool.TryParse(Value, out v) ? v : !string.IsNullOrEmpty(Value) && Value != "0" && !IsNull; }
 			set { SetData(value ? "true" : "false", false); }
 		}
-		public JSONArray AsArray { get { return this as JSONArray; } }
-		public JSONClass AsObject { get { return this as JSONClass; } }
 
 		public static implicit operator JSONNode(string s) { return s == null ? null : new JSONData(s); }
 		public static implicit operator string(JSONNode d) { return d == null ? null : d.Value; }
@@ -134,10 +121,6 @@ namespace SimpleJSON
 
 		public JSONData(string aData) { data = aData ?? ""; quoted = true; }
 		internal JSONData(string aData, bool aQuoted) { data = aData; quoted = aQuoted; }
-		public JSONData(int aData) : this("", false) { AsInt = aData; }
-		public JSONData(float aData) : this("", false) { AsFloat = aData; }
-		public JSONData(double aData) : this("", false) { AsDouble = aData; }
-		public JSONData(bool aData) : this("", false) { AsBool = aData; }
 
 		public override string Value { get { return data; } set { SetData(value, true); } }
 		public override bool IsNull { get { return !quoted && data == "null"; } }
@@ -160,12 +143,8 @@ namespace SimpleJSON
 			set { if (aIndex >= 0 && aIndex < dict.Count) dict.SetAt(aIndex, value ?? new JSONData("null", false)); }
 		}
 		public override int Count { get { return dict.Count; } }
-		public IEnumerable<string> Keys { get { return dict.Keys; } }
 		public override void Add(string aKey, JSONNode aItem) { this[string.IsNullOrEmpty(aKey) ? Guid.NewGuid().ToString() : aKey] = aItem; }
-		public override JSONNode Remove(string aKey) { JSONNode n; return dict.Remove(aKey, out n) ? n : null; }
 		public override IEnumerable<JSONNode> Children { get { return dict.Values; } }
-		protected override IEnumerator Enumerate() { return dict.GetEnumerator(); }
-		public new IEnumerator<KeyValuePair<string, JSONNode>> GetEnumerator() { return dict.GetEnumerator(); }
 
 		internal override void Write(StringBuilder sb)
 		{
@@ -194,9 +173,7 @@ namespace SimpleJSON
 		}
 		public override int Count { get { return list.Count; } }
 		public override void Add(string aKey, JSONNode aItem) { list.Add(aItem ?? new JSONData("null", false)); }
-		public JSONNode Remove(int aIndex) { if (aIndex < 0 || aIndex >= list.Count) return null; JSONNode n = list[aIndex]; list.RemoveAt(aIndex); return n; }
 		public override IEnumerable<JSONNode> Children { get { return list; } }
-		public new IEnumerator<JSONNode> GetEnumerator() { return list.GetEnumerator(); }
 
 		internal override void Write(StringBuilder sb)
 		{
