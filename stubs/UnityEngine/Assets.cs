@@ -7,12 +7,11 @@ namespace UnityEngine
 {
 	public class Texture : Object
 	{
-		public int width, height;
 	}
 
 	public class Texture2D : Texture
 	{
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public Texture2D(int width, int height) { }
 	}
 
 	public class Sprite : Object
@@ -39,7 +38,6 @@ namespace UnityEngine
 		Vector3[] verts = new Vector3[0];
 		Vector2[] uvs = new Vector2[0];
 		int[] tris = new int[0];
-		public Bounds bounds;
 
 		public Vector3[] vertices
 		{
@@ -73,13 +71,7 @@ namespace UnityEngine
 		}
 
 
-		public void RecalculateBounds()
-		{
-			if (verts.Length == 0) { bounds = new Bounds(); return; }
-			Bounds b = new Bounds(verts[0], Vector3.zero);
-			foreach (Vector3 v in verts) b.Encapsulate(v);
-			bounds = b;
-		}
+		public void RecalculateBounds() { }
 	}
 
 	public class MeshFilter : Component
@@ -92,9 +84,6 @@ namespace UnityEngine
 		public struct Draw
 		{
 			public Mesh mesh;
-			public Matrix4x4 matrix;
-			public Material material;
-			public int layer;
 		}
 
 		public static readonly List<Draw> drawn = new List<Draw>();
@@ -103,7 +92,7 @@ namespace UnityEngine
 		public static void DrawMesh(Mesh mesh, Matrix4x4 matrix, Material material, int layer)
 		{
 			if (drawFrame != Time.frameCount) { drawn.Clear(); drawFrame = Time.frameCount; }
-			drawn.Add(new Draw { mesh = mesh, matrix = matrix, material = material, layer = layer });
+			drawn.Add(new Draw { mesh = mesh });
 		}
 	}
 

@@ -30,12 +30,9 @@ namespace UnityEngine
 		byte[] body;
 		string fail;
 
-		public readonly string url;
-
 
 		public WWW(string url, WWWForm form)
 		{
-			this.url = url;
 			Uri target;
 			try { target = Local(url); }
 			catch (Exception e) { task = Task.FromResult(Tuple.Create((byte[])null, e.Message)); return; }
