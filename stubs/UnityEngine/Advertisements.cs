@@ -1,4 +1,6 @@
-// Stand-in for the Unity Ads SDK (UnityEngine.Advertisements): no ad service; nothing is shown and no result comes back (the game sets no result callback).
+// Stand-in for the Unity Ads SDK (UnityEngine.Advertisements): no ad service; what was asked is recorded in `requests` (the game sets no result callback).
+using System.Collections.Generic;
+
 namespace UnityEngine.Advertisements
 {
 	public class ShowOptions
@@ -8,8 +10,10 @@ namespace UnityEngine.Advertisements
 
 	public static class Advertisement
 	{
-		public static void Initialize(string appId, bool testMode = false) { }
+		public static readonly List<string> requests = new List<string>();
 
-		public static void Show(string placementId = null, ShowOptions options = null) { }
+		public static void Initialize(string appId, bool testMode = false) { requests.Add("Initialize:" + appId); }
+
+		public static void Show(string placementId = null, ShowOptions options = null) { requests.Add("Show:" + placementId + ":" + (options == null ? "" : options.gamerSid)); }
 	}
 }
