@@ -15,15 +15,13 @@ public class PanelTests : World
 	/// <summary>Boots, lets build place panels in the lobby, then logs into Alice by her recovery ID.</summary>
 	static void Lobby(Action build)
 	{
-		SceneManager.LoadScene(0);
-		Player.Frame(3);
+		Boot();
 		ui = PxInit.instance.hud.checkinPanel.transform.parent;
 		build();
 		RecoverPanel.instance.id.value = "100.200.300";
 		RecoverPanel.instance.pass.value = "alice1";
-		Click(BootScene.LoginButton(PxLogin.LoginType.Recover));
-		Assert.True(Player.RunUntil(() => PxHUD.instance != null, 100));
-		Player.Frame(5);
+		Login(PxLogin.LoginType.Recover);
+		Player.Frame(2);
 	}
 
 	static GameObject Panel(string name)

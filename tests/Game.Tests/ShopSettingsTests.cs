@@ -13,13 +13,8 @@ public class ShopSettingsTests : World
 	/// <summary>A guest login to the lobby, as LoginTests does (it also starts billing and the quit prompt).</summary>
 	static PlayerInfo Login()
 	{
-		SceneManager.LoadScene(0);
-		Player.Frame(3);
-		PxLogin normal = BootScene.LoginButton(PxLogin.LoginType.Normal);
-		normal.transform.parent.gameObject.SetActive(true);
-		Click(normal);
-		Assert.True(Player.RunUntil(() => PxHUD.instance != null, 100));
-		Player.Frame(3);
+		Boot();
+		Login(PxLogin.LoginType.Normal);
 		return GameServer.world.Find(GameServer.playerInfo.pid);
 	}
 

@@ -43,13 +43,7 @@ public class SocialTests : World
 	/// <summary>Logs in through the recovery form, then builds the social panels into the lobby.</summary>
 	void Lobby(string id = Alice, string pass = "alice1")
 	{
-		SceneManager.LoadScene(0);
-		Player.Frame(3);
-		RecoverPanel.instance.id.value = id;
-		RecoverPanel.instance.pass.value = pass;
-		Click(BootScene.LoginButton(PxLogin.LoginType.Recover));
-		Assert.True(Player.RunUntil(() => PxHUD.instance != null, 100));
-		Player.Frame(3);
+		Recover(id, pass);
 
 		var social = BootScene.Child("Social", PxHUD.instance.transform.parent);
 		social.SetActive(false);
