@@ -182,6 +182,8 @@ public class ShopSettingsTests : World
 		AndroidDialog.AnswerForTest(AndroidDialogResult.NO);
 		Player.Frame(1);
 		Assert.False(Application.quitRequested);
+		Player.Frame(2);
+		Assert.Single(AndroidDialog.opened);
 		Escape();
 		Assert.Equal(2, AndroidDialog.opened.Count);
 		AndroidDialog.AnswerForTest(AndroidDialogResult.YES);
