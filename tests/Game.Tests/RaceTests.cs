@@ -52,9 +52,17 @@ public class RaceTests : World
 		Player.Frame(2);
 		Assert.Single(GameServer.world.battles);
 		Assert.Equal(1, (int)PxSave.instance.win);
+		Assert.Equal(1, GameServer.world.Find(PxSave.instance.playerID).Stat("win"));
 		Assert.Equal(string.Empty, Bets.allbet_money_lable.text);
 		Assert.Equal("Auto_1", Round.betUIsecondTens.spriteName);
 		Assert.False(Round.gamePlayUI.activeSelf);
+
+		Press(RaceScene.Cell(NewBet.pnumNo8));            // a round that pays nothing adds no win
+		Assert.True(RaceScene.RunRace() && RaceScene.RunBackToBetting());
+		Player.Frame(2);
+		Assert.Equal(2, GameServer.world.battles.Count);
+		Assert.Equal(1, (int)PxSave.instance.win);
+		Assert.Equal(1, GameServer.world.Find(PxSave.instance.playerID).Stat("win"));
 
 		Press(RaceScene.backButton);
 		Assert.True(RaceScene.trackLobby.activeSelf);
