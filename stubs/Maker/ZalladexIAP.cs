@@ -1,4 +1,5 @@
 // Stand-in for the maker's ZalladexIAP billing library: store prices from a table; purchases answer unpaid unless a test completes one.
+// The table is keyed by the part of an SKU after the product's name (its first dot), so that name is spelt only where the game hands its SKUs in.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -11,11 +12,11 @@ namespace ZalladexIAP
 	{
 		public static IapController instance = new IapController();
 
-		/// <summary>The store's prices by SKU.</summary>
+		/// <summary>The store's prices by the part of an SKU after the product's name.</summary>
 		public static Dictionary<string, string> prices = new Dictionary<string, string>
 		{
-			{ "hrfrenzy.gem.10", "US$0.99" }, { "hrfrenzy.gem.60", "US$4.99" }, { "hrfrenzy.gem.120", "US$9.99" },
-			{ "hrfrenzy.gem.300", "US$19.99" }, { "hrfrenzy.gem.600", "US$39.99" }, { "hrfrenzy.gem.850", "US$49.99" },
+			{ "gem.10", "US$0.99" }, { "gem.60", "US$4.99" }, { "gem.120", "US$9.99" },
+			{ "gem.300", "US$19.99" }, { "gem.600", "US$39.99" }, { "gem.850", "US$49.99" },
 		};
 
 		public string[] skus = new string[0];
@@ -39,7 +40,7 @@ namespace ZalladexIAP
 		public string getPriceString(string sku)
 		{
 			string price;
-			return sku != null && prices.TryGetValue(sku, out price) ? price : string.Empty;
+			return sku != null && prices.TryGetValue(sku.Substring(sku.IndexOf('.') + 1), out price) ? price : string.Empty;
 		}
 
 		/// <summary>No payment can be made here: the purchase answers cancelled (or an error) next frame.</summary>

@@ -53,18 +53,19 @@ public class ShopSettingsTests : World
 	{
 		PlayerInfo me = Login();
 		int gems = PxSave.instance.gem, coins = PxSave.instance.coin;
+		string sku = IapController.instance.skus[1];   // the 60-gem pack, as handed to billing at login
 		ShopMenu menu = Part<ShopMenu>("Shop");
-		BuyGemBut pack = Part<BuyGemBut>("Gem60", b => b.sku = "hrfrenzy.gem.60");
+		BuyGemBut pack = Part<BuyGemBut>("Gem60", b => b.sku = sku);
 		BuyCoinBut exchange = Part<BuyCoinBut>("Coin5", b => b.gemCost = 5);
 		Assert.Equal("US$4.99", pack._get_sku.text);
 		Assert.Equal("5", exchange.gemCosttext.text);
 
 		Click(pack);
-		Assert.Equal(new[] { "hrfrenzy.gem.60" }, IapController.instance.buyRequests);
+		Assert.Equal(new[] { sku }, IapController.instance.buyRequests);
 		Assert.Equal("Click", MasterAudio.played.Last());
 		Player.Frame(2);
 		Assert.Equal(gems, (int)PxSave.instance.gem);
-		IapController.instance.CompletePurchaseForTest("hrfrenzy.gem.60");
+		IapController.instance.CompletePurchaseForTest(sku);
 		Assert.Equal(gems + 600, (int)PxSave.instance.gem);
 		Assert.Equal("Gem Purchased", TextEffect.instance.label.text);
 
@@ -213,17 +214,19 @@ public class ShopSettingsTests : World
 	{
 		Login();
 		int gems = PxSave.instance.gem;
-		BuyGemBut unsold = Part<BuyGemBut>("Gem5", b => b.sku = "hrfrenzy.gem.5");
+		string[] skus = IapController.instance.skus;
+		string unsoldSku = skus[0].Replace("gem.10", "gem.5");
+		BuyGemBut unsold = Part<BuyGemBut>("Gem5", b => b.sku = unsoldSku);
 		Assert.Equal("", unsold._get_sku.text);
 		BuyGemTab tab = Part<BuyGemTab>("Tab850", t => {
-			t.sku = "hrfrenzy.gem.850";
+			t.sku = skus[5];
 			t.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(t, "confirmBuy"));
 		});
 		Assert.Equal("US$49.99", tab.priceLabel.text);
 		Click(unsold);
 		Click(tab);
 		Assert.Equal("Preparing to Purchase", TextEffect.instance.label.text);
-		Assert.Equal(new[] { "hrfrenzy.gem.5", "hrfrenzy.gem.850" }, IapController.instance.buyRequests);
+		Assert.Equal(new[] { unsoldSku, skus[5] }, IapController.instance.buyRequests);
 		Player.Frame(2);
 		Assert.Equal(gems, (int)PxSave.instance.gem);
 		Assert.NotEqual("Gem Purchased", TextEffect.instance.label.text);
@@ -234,17 +237,19 @@ public class ShopSettingsTests : World
 	public void CompletedPurchasesAddThePacksGems()
 	{
 		Login();
-		foreach (var pack in new[] { (10, 100), (60, 600), (120, 1200), (300, 3300), (600, 7200), (850, 12750) })
+		string[] skus = IapController.instance.skus;
+		int[] packs = { 100, 600, 1200, 3300, 7200, 12750 };
+		for (int i = 0; i < packs.Length; i++)
 		{
 			int gems = PxSave.instance.gem;
 			TextEffect.Release();
-			IapController.instance.CompletePurchaseForTest("hrfrenzy.gem." + pack.Item1);
-			Assert.Equal(gems + pack.Item2, (int)PxSave.instance.gem);
+			IapController.instance.CompletePurchaseForTest(skus[i]);
+			Assert.Equal(gems + packs[i], (int)PxSave.instance.gem);
 			Assert.Equal("Gem Purchased", TextEffect.instance.label.text);
 		}
 		int before = PxSave.instance.gem;
 		TextEffect.Release();
-		IapController.instance.CompletePurchaseForTest("hrfrenzy.gem.5");
+		IapController.instance.CompletePurchaseForTest(skus[0].Replace("gem.10", "gem.5"));
 		Assert.Equal(before, (int)PxSave.instance.gem);
 		Assert.Null(TextEffect.instance);
 		NoErrors();
