@@ -439,14 +439,16 @@ public class State:MonoBehaviour
 	}
 
 	/// <summary>
-	/// Adds the report's win (1 for a round that paid, else none) to the stored win count, whether or not error is set.
+	/// Adds the report's win (1 for a round that paid, else none) to the stored win count, once the server took the report.
 	/// </summary>
 	private void OnBattleReport (string error, JSONClass message)
 	{
 		float rCoinWinBilled = NewBet.instance.tempCoinAfterBet;
 		
-		PxSave.instance.win = (GameSecurity.safeInt)((int)PxSave.instance.win + result ["win"] ["dataValue"].AsInt);
-		GameServer.playerStats ["win"].AsInt = (int)PxSave.instance.win;
+		if (error == null) {
+			PxSave.instance.win = (GameSecurity.safeInt)((int)PxSave.instance.win + result ["win"] ["dataValue"].AsInt);
+			GameServer.playerStats ["win"].AsInt = (int)PxSave.instance.win;
+		}
 		
 		GameServer.dailyDoneQuery (OnDailyUpdated);
 	}

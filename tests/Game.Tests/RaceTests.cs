@@ -71,6 +71,21 @@ public class RaceTests : World
 	}
 
 	[Fact]
+	public void AReportTheServerRefusesAddsNoWin()
+	{
+		Open();
+		Press(Chips.Bet100_Collider);
+		Press(RaceScene.Cell(NewBet.pnumNo1));
+		Assert.True(RaceScene.RunRace());
+		GameServer.Release();                         // the session is gone when the report goes out
+		Assert.True(RaceScene.RunBackToBetting());
+		Player.Frame(2);
+		Assert.Empty(GameServer.world.battles);
+		Assert.Equal(0, (int)PxSave.instance.win);
+		NoErrors();
+	}
+
+	[Fact]
 	public void TracksAndChipTiersOpenByLevel()
 	{
 		Open();
