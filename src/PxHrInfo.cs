@@ -26,9 +26,8 @@ public class PxHrInfo : MonoBehaviour
 			{
 				tableBar.transform.Translate (-0.5f, 0, 0);
 
-                // gs can still reach 4 or -1 since the check is before the change; infoChange
-                // ignores those values, leaving the last page shown.
-                if (gs >= 0 && gs <= 3)
+                // gs stays within the four pages 0 to 3.
+                if (gs >= 0 && gs < 3)
                 {
                     gs = gs + 1;
                     infoChange();
@@ -44,7 +43,7 @@ public class PxHrInfo : MonoBehaviour
 				tableBar.transform.Translate (0.5f,0,0);
 
 
-                if (gs >= 0 && gs <= 3)
+                if (gs > 0 && gs <= 3)
                 {
                     gs = gs - 1;
                     infoChange();

@@ -237,6 +237,17 @@ public class RaceTests : World
 	}
 
 	[Fact]
+	public void TrackInfoPagesFollowTheArrowsBothWays()
+	{
+		Open();
+		Press(RaceScene.backButton);
+		PxHrInfo info = RaceScene.trackLobby.GetComponentInChildren<PxHrInfo>();
+		foreach (GameObject b in new[] { info.rbutton, info.rbutton, info.lbutton, info.lbutton, info.lbutton, info.rbutton }) Press(b);
+		Assert.Equal(new[] { false, true, false, false }, info.LvScene.Select(p => p.activeSelf));   // left on the first page stays there
+		NoErrors();
+	}
+
+	[Fact]
 	public void HelpPagesHoldTheBetsUntilEitherBackButton()
 	{
 		Open();
