@@ -74,6 +74,8 @@ public class buckupPlayNumClass : MonoBehaviour
 
     public int fanilEnd;
     bool fanilEndBool;
+    bool isPlayTalkSpeed;
+    bool isPlayTalkWin;
     public int EndMIN;
     /// <summary>
     /// num[i] holds the place assigned to runner slot i; numList is its inverse, so numList[place]
@@ -166,6 +168,8 @@ public class buckupPlayNumClass : MonoBehaviour
         // Moves the end cube back near the start so the 255..260 and 505 checks in runStart fire
         // again this race.
         carEndCube.transform.position = new Vector3(1.1f, carEndCube.transform.position.y, carEndCube.transform.position.z);
+        isPlayTalkSpeed = false;
+        isPlayTalkWin = false;
         AnimRun();
         awakePower();
         go = true;
@@ -350,25 +354,27 @@ public class buckupPlayNumClass : MonoBehaviour
                 print("第二名過終點");
         
         
-            // The 255..260 window is meant to trigger the speed-up call once, but it fires on
-            // every physics step the cube spends inside it.
+            // The 255..260 window triggers the speed-up call once a race, on the first physics
+            // step the cube spends inside it.
             if (carEndCube.transform.position.x > 255f)
             {
-                if (carEndCube.transform.position.x < 260f)
+                if (carEndCube.transform.position.x < 260f && !isPlayTalkSpeed)
                 {
                     Debug.Log("x>255  &x<260");
                     talkSpeed();
+                    isPlayTalkSpeed = true;
 
                 }
 
             }
 
 
-            // Fires on every step while the place-0 runner is past 500; numList[0]+1 turns its
+            // Fires once a race, when the place-0 runner passes 500; numList[0]+1 turns its
             // 0-based slot into the 1-based number in the clip name.
-            if (horseNo1.transform.position.x > 500f)
+            if (horseNo1.transform.position.x > 500f && !isPlayTalkWin)
             {
                 MasterAudio.PlaySoundAndForget("09_Champion_0" + (numList[0]+1) + "_");
+                isPlayTalkWin = true;
 
             }
 

@@ -98,6 +98,8 @@ public class osanaBakcUP : MonoBehaviour
 
     public int fanilEnd = 0;//重跑終點
     private bool fanilEndBool = false;//跑動作
+    private bool isPlayTalkSpeed = false;
+    private bool isPlayTalkWin = false;
     public int EndMIN = 0;//到達點    
 
     private void Awake()
@@ -168,6 +170,8 @@ public class osanaBakcUP : MonoBehaviour
             numList[NewBet.pnum[g]] = num[g];
         }
         carEndCube.transform.position = new Vector3(1.1f, carEndCube.transform.position.y, carEndCube.transform.position.z);
+        isPlayTalkSpeed = false;
+        isPlayTalkWin = false;
 
         AnimRun();
         awakePower();
@@ -368,21 +372,24 @@ public class osanaBakcUP : MonoBehaviour
         }
 
 
-        // The 255 to 260 window is open for several fixed steps, so talkSpeed, and its sound,
-        // plays on each of those steps.
+        // The 255 to 260 window is open for several fixed steps; talkSpeed, and its sound, plays
+        // on the first of them only.
         if (carEndCube.transform.position.x > 255)
         {
-            if (carEndCube.transform.position.x < 260)
+            if (carEndCube.transform.position.x < 260 && !isPlayTalkSpeed)
             {
                 Debug.Log("x>255  &x<260");
                 talkSpeed();
+                isPlayTalkSpeed = true;
             }
         }
 
         //顯示冠軍號碼
-        if (horseNo1.transform.position.x > 500)
+        // Once a race, for the leader as it passes 500; lane i carries horse i + 1.
+        if (playNum_0min.position.x > 500 && !isPlayTalkWin)
         {
-            MasterAudio.PlaySoundAndForget("09_Champion_0" + (numList[0] + 1) + "_");
+            MasterAudio.PlaySoundAndForget("09_Champion_0" + (System.Array.IndexOf(playNum, playNum_0min.gameObject) + 1) + "_");
+            isPlayTalkWin = true;
         }
 
         //結算

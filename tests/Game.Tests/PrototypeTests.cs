@@ -102,6 +102,28 @@ public class PrototypeTests : World
 	}
 
 	[Fact]
+	public void RaceScriptsCallEachAnnouncerClipOnceForTheLeader()
+	{
+		new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+		foreach (string n in runnerNames) new GameObject(n);
+		var root = new GameObject("Races");
+		root.SetActive(false);
+		buckupPlayNumClass race = Add<buckupPlayNumClass>(root.transform);
+		osanaBakcUP race2 = Add<osanaBakcUP>(root.transform);
+		race.no1secSpeed = 3f;
+		root.SetActive(true);
+		NewBet.pnum = new[] { 3, 0, 1, 2, 4, 5, 6, 7 };   // place 0 is the second runner
+		osanaBakcUP.startSpeedA = osanaBakcUP.startSpeedB = new[] { 10f, 10f, 12f, 10f, 10f, 10f, 10f, 10f };   // the third horse leads
+		Player.Frame();
+		race.starrunfun();
+		race2.starrunfun();
+		race.carEndCube.transform.position = new Vector3(257f, 0f, 0f);
+		Player.Frame(60);
+		Assert.Equal(new[] { "05_SpeedUp_02_", "09_Champion_02_", "09_Champion_03_" }, MasterAudio.played.OrderBy(c => c));
+		NoErrors();
+	}
+
+	[Fact]
 	public void SwichRunCanPickEachOfItsThreeRunners()
 	{
 		foreach (string n in runnerNames.Take(3)) new GameObject(n);
