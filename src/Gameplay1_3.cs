@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Moves three runners right at random speeds until one of the first two reaches x = 500.
+/// Moves three runners right at random speeds until one of them reaches x = 500.
 /// </summary>
 public class Gameplay1_3 : MonoBehaviour
 {
@@ -17,12 +17,12 @@ public class Gameplay1_3 : MonoBehaviour
     }
     void Update()
     {
-        // Only runners 0 and 1 are tested, so runner 2 is never checked against the limit.
+        // Each of the three runners is checked against the limit.
         if (playnum[0].transform.position.x < 500)
         {
             if (playnum[1].transform.position.x < 500)
             {
-                if (playnum[0].transform.position.x < 500)
+                if (playnum[2].transform.position.x < 500)
                 {
                     HorseRun0to50();
 

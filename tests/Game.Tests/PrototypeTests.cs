@@ -90,7 +90,7 @@ public class PrototypeTests : World
 		Assert.All(g13.playnum, p => Assert.InRange(p.transform.position.x, 40f, 80f));
 		Assert.Single(new[] { swich.plbool, swich.p2bool, swich.p3bool }.Where(b => b));
 		Assert.True(runners.Take(3).Any(p => p.transform.position.x > 0f));
-		Assert.Equal(0.67f, lerp.cube[0].transform.position.x, 2);   // from its own place: the same step each frame
+		Assert.Equal(10f, lerp.cube[0].transform.position.x, 1);     // eased from its own place over to p1A
 		Assert.Equal(122f, turner.transform.eulerAngles.y, 0);
 		Assert.Equal("Auto_0", timer.secondDigis.spriteName);
 		Assert.True(recording.animator.playbackTime > 0f);
@@ -98,6 +98,16 @@ public class PrototypeTests : World
 		Assert.Contains("05_SpeedUp_02_", MasterAudio.played);   // place 0 is the second runner
 		Assert.All(race.playNum, h => Assert.True(h.transform.position.x > 0f));
 		Assert.All(runners, h => Assert.True(h.transform.position.x > 100f));
+		NoErrors();
+	}
+
+	[Fact]
+	public void Gameplay1_3StopsTheRunnersWhenTheThirdReachesTheLineFirst()
+	{
+		Gameplay1_3 run = Add<Gameplay1_3>(new GameObject("Run").transform, 3);
+		run.playnum[2].transform.position = new Vector3(495f, 0f, 0f);
+		Player.Frame(60);
+		Assert.InRange(run.playnum[0].transform.position.x, 0f, 10f);
 		NoErrors();
 	}
 
