@@ -448,7 +448,7 @@ public class NewBet : MonoBehaviour {
     public void autoOK()//是否超過
     {
         tempCoinAfterBet =tempCoin- (int)toGameServerBetTotalSum;
-        if (tempCoinAfterBet > 0)
+        if (tempCoinAfterBet >= 0)
         {
             sumbet();
             sumwin();

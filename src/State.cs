@@ -131,12 +131,13 @@ public class State:MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		// Each pass of the loop overwrites xx, so only the last rRoate entry decides it; a hidden
+		// The loop stops at the first active rRoate entry, so any active entry sets xx; a hidden
 		// infopanel then forces it false.
 		if (HorseInFo.instance != null) {
 			for (int i = 0; i < rRoate.Length; i++) {
 				if (rRoate [i].activeSelf) {
 					HorseInFo.instance.xx = true;
+					break;
 				} else {
 					HorseInFo.instance.xx = false;
 				}
@@ -296,10 +297,9 @@ public class State:MonoBehaviour
 	public IEnumerator GExample ()
 	{
 		int sec = countTime;
-		// If another run is still active, sec is set to -1 so this call skips the loop and only
-		// clears running.
+		// If another run is still active, this call ends at once and leaves running to that run.
 		if (running) {
-			sec = -1;  
+			yield break;
 		} else {
 			sec = countTime; 
 		}

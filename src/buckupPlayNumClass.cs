@@ -461,9 +461,9 @@ public class buckupPlayNumClass : MonoBehaviour
 
     }
     /// <summary>
-    /// Shows results, resets every runner to x 0 and idle, hides them, and stops movement. It
-    /// touches anim only at 0..7 (playNum length), so the other eight animators keep their run
-    /// state.
+    /// Shows results, resets every runner to x 0 and idle, hides them, and stops movement. Each
+    /// runner's animator i and its second animator i + 8 go back to idle, as AnimRun set all
+    /// sixteen running.
     /// </summary>
     void PlayOver()
     {
@@ -478,6 +478,8 @@ public class buckupPlayNumClass : MonoBehaviour
 
             this.anim[i].SetBool("SpeedRun", false);
             this.anim[i].SetBool("Idle01",true);
+            this.anim[i + 8].SetBool("SpeedRun", false);
+            this.anim[i + 8].SetBool("Idle01", true);
             playNum[i].SetActive(false);
         }
         go = false;

@@ -410,16 +410,17 @@ public class osanaBakcUP : MonoBehaviour
 
 
     /// <summary>
-    /// Ranks horses by an estimated distance over two 25-step phases. With A 1, B 2 and bb 3 this
-    /// is (1 + 0.04) * 25 + (2 + 0.06) * 25 = 77.5. The result fills horseRealNo, giving the horse
-    /// at each place, and horseRealNumToNo, giving the place of each horse.
+    /// Ranks horses by an estimated distance over two 25-step phases, each step the Lerp runStart
+    /// moves by at dt 0.02. With A 1, B 2 and bb 3 this is (1 + 0.02) * 25 + (2 + 0.02) * 25 = 76.
+    /// The result fills horseRealNo, giving the horse at each place, and horseRealNumToNo, giving
+    /// the place of each horse.
     /// </summary>
     public static void DetectHorseNumber()
     {
         float[] distance = new float[8];
         for (int i = 0; i < startSpeedA.Length; i++)
         {
-            distance[i] = (startSpeedA[i] + startSpeedB[i] * 0.02f) * 25 + (startSpeedB[i] + bb[i] * 0.02f) * 25;
+            distance[i] = (startSpeedA[i] + (startSpeedB[i] - startSpeedA[i]) * 0.02f) * 25 + (startSpeedB[i] + (bb[i] - startSpeedB[i]) * 0.02f) * 25;
         }
 
 
@@ -467,8 +468,8 @@ public class osanaBakcUP : MonoBehaviour
 
     #region 測試後新增設定
     /// <summary>
-    /// Sixteen slots, yet PlayOver resets only the first eight, while AnimRun sets all sixteen.
-    /// Every slot must be assigned, or SetBool throws.
+    /// Sixteen slots: AnimRun sets all sixteen running, PlayOver puts slots i and i + 8 back to
+    /// idle for each horse i. Every slot must be assigned, or SetBool throws.
     /// </summary>
     public Animator[] anim = new Animator[16];
     #endregion
@@ -558,6 +559,8 @@ public class osanaBakcUP : MonoBehaviour
             //停止馬匹狀態
             anim[i].SetBool("SpeedRun", false);
             anim[i].SetBool("Idle01", true);
+            anim[i + 8].SetBool("SpeedRun", false);
+            anim[i + 8].SetBool("Idle01", true);
             //清空所有馬匹
             playNum[i].SetActive(false);
         }
