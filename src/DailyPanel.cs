@@ -48,7 +48,9 @@ public class DailyPanel : MBehaviour
         buttons[i].transform.localScale = button.transform.localScale;
         buttons[i].transform.localPosition = button.transform.localPosition + Vector3.up * rowHeight * -i;
       }
-      buttons[i].Setup(start + i);
+      // Rows past a list that got shorter since an earlier enable are hidden until needed again.
+      buttons[i].gameObject.SetActive(i < buttonCount);
+      if (i < buttonCount) buttons[i].Setup(start + i);
     }
   }
 

@@ -18,11 +18,17 @@ public class TitleSprite : MBehaviour
     sprite.spriteName = trophy;
     back.spriteName = MjConfig.Instance.titleBack[trophy];
 
-    // A title with no entry in the player's ItemList counts as not owned and is grayed out.
+    // A title with no entry in the player's ItemList counts as not owned and is grayed out; an
+    // owned one is drawn bright again, as the sprites are reused on each enable.
     if (GameServer.ItemList[trophy] == null)
     {
       sprite.color = Color.gray;
       back.color = Color.gray;
+    }
+    else
+    {
+      sprite.color = Color.white;
+      back.color = Color.white;
     }
   }
 

@@ -66,9 +66,9 @@ public class TrophyPanel : MBehaviour
     Trophy = GameServer.Trophy.Where(x => x.TrophyName[0] == 'M').ToArray();
     ArraySorting(Trophy);
 
-    // The visible rows plus 2 spare rows; with a clip height of 450 and rows of 90 that gives 7
-    // buttons.
-    buttonCount = Mathf.CeilToInt(myPanel.baseClipRegion.w / rowHeight) + 2;
+    // The visible rows plus 2 spare rows, but no more rows than trophies; with a clip height of 450
+    // and rows of 90 that gives 7 buttons.
+    buttonCount = Mathf.Min(Mathf.CeilToInt(myPanel.baseClipRegion.w / rowHeight) + 2, Trophy.Length);
     buttons = new TrophyButt[buttonCount];
     buttons[0] = button;
     buttons[0].Setup(0);

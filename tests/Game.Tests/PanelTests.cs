@@ -70,6 +70,20 @@ public class PanelTests : World
 		return daily;
 	}
 
+	/// <summary>The achievement list: rows under a clipped scroll panel of 450 (five rows of 90).</summary>
+	static TrophyPanel Trophies()
+	{
+		GameObject p = Panel("TrophyPanel");
+		TrophyPanel trophies = p.AddComponent<TrophyPanel>();
+		GameObject scroll = BootScene.Child("Scroll", p.transform);
+		trophies.myPanel = scroll.AddComponent<UIPanel>();
+		trophies.myPanel.baseClipRegion = new Vector4(0, 0, 600, 450);
+		scroll.AddComponent<UIScrollView>().movement = UIScrollView.Movement.Vertical;
+		trophies.panelTrans = scroll.transform;
+		trophies.button = Row<TrophyButt>(scroll.transform);
+		return trophies;
+	}
+
 	/// <summary>Alice raced three times today: D01 is achieved.</summary>
 	static void RacedToday()
 	{
@@ -142,17 +156,8 @@ public class PanelTests : World
 	public void TrophiesSortedByNumberScrollInPooledRowsAndCollect()
 	{
 		TrophyPanel trophies = null;
-		GameObject scroll = null;
-		Lobby(() => {
-			GameObject p = Panel("TrophyPanel");
-			trophies = p.AddComponent<TrophyPanel>();
-			scroll = BootScene.Child("Scroll", p.transform);
-			trophies.myPanel = scroll.AddComponent<UIPanel>();
-			trophies.myPanel.baseClipRegion = new Vector4(0, 0, 600, 450);
-			scroll.AddComponent<UIScrollView>().movement = UIScrollView.Movement.Vertical;
-			trophies.panelTrans = scroll.transform;
-			trophies.button = Row<TrophyButt>(scroll.transform);
-		});
+		Lobby(() => trophies = Trophies());
+		GameObject scroll = trophies.panelTrans.gameObject;
 		Open(trophies.gameObject);
 		TrophyButt[] rows = scroll.GetComponentsInChildren<TrophyButt>();
 		Assert.Equal(new[] { "First win", "Win 10 races", "Win 50 races", "Reach level 5", "Reach level 10", "Race 100 times", "Win 10,000 coins on pair bets" },
@@ -176,6 +181,50 @@ public class PanelTests : World
 		Assert.Equal(-160f, trophies.myPanel.clipOffset.y, 3);
 		Assert.Equal("Win 10 races", rows[0].desLabel.text);
 		Assert.Equal(new[] { "Collect", "Collected", "240/500" }, new[] { rows[0], rows[1], rows[6] }.Select(r => r.collectLabel.text));
+		NoErrors();
+	}
+
+	[Fact]
+	public void FewerTrophiesThanRowsGiveOneRowEach()
+	{
+		TrophyPanel trophies = null;
+		Lobby(() => trophies = Trophies());
+		GameServer.Trophy = GameServer.Trophy.Take(3).ToArray();	// the server lists M1, M10, M11 only
+		Open(trophies.gameObject);
+		Assert.Equal(new[] { "First win", "Win 10,000 coins on pair bets", "Race 500 times" },
+			trophies.GetComponentsInChildren<TrophyButt>().Select(r => r.desLabel.text));
+		NoErrors();
+	}
+
+	[Fact]
+	public void DailyListShorterOnReopenHidesTheRowsPastIt()
+	{
+		DailyPanel daily = null;
+		Lobby(() => daily = Daily());
+		Open(daily.gameObject);
+		OpenPanelButton.Open(null);
+		GameServer.Daily = GameServer.Daily.Take(2).ToArray();	// the server lists two missions now
+		Open(daily.gameObject);
+		Assert.Equal(new[] { "Race 3 times today", "Win a race today" }, daily.GetComponentsInChildren<DailyButt>().Select(r => r.desLabel.text));
+		NoErrors();
+	}
+
+	[Fact]
+	public void ATitleWonWhileTheGalleryWasClosedShowsBrightOnReopen()
+	{
+		TitlePanel titles = null;
+		Lobby(() => {
+			GameObject p = Panel("TitlePanel");
+			titles = p.AddComponent<TitlePanel>();
+			titles.template = BootScene.Part<TitleSprite>("title", p.transform);
+		});
+		Open(titles.gameObject);
+		OpenPanelButton.Open(null);
+		Alice.items["TLE00002"] = 1;
+		Open(titles.gameObject);
+		TitleSprite won = titles.GetComponentsInChildren<TitleSprite>()[1];
+		Assert.Equal(Color.white, won.sprite.color);
+		Assert.Equal(Color.white, won.back.color);
 		NoErrors();
 	}
 
