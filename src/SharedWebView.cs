@@ -36,7 +36,8 @@ public class SharedWebView
 	
 	public void Load (string url)
 	{
-		// The loading indicator stays up until the page sends close or the player backs out.
+		// The loading indicator stays up until the page sends close, the player backs out or the
+		// page fails to load.
 		Loading.Show ();
 		webview.url = url;
 		webview.Load ();
@@ -47,6 +48,7 @@ public class SharedWebView
 		if (success) {
 			webView.Show(false, UniWebViewTransitionEdge.None, 0.4f, null);
 		} else {
+			Loading.Hide();
 		}
 	}
 

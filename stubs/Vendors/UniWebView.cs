@@ -1,7 +1,8 @@
 // Stand-in for UniWebView: a web view component that fetches nothing; Load "completes" (OnLoadComplete, success when a
 // url is set) at the start of the next frame, Show/Hide set `shown`. Test hooks: UniWebView.loaded (urls asked to load),
 // UniWebView.ReceiveMessageForTest("uniwebview://close?a=b") (the page sends a message to every live web view;
-// delivered at the start of the next frame), UniWebView.views (the live web views).
+// delivered at the start of the next frame), UniWebView.views (the live web views), UniWebView.offline (loads fail, as
+// with no network).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -56,6 +57,7 @@ public class UniWebView : MonoBehaviour
 
 	public static List<string> loaded = new List<string>();
 	public static List<UniWebView> views = new List<UniWebView>();
+	public static bool offline;
 
 	public string url;
 	public bool backButtonEnable = true;
@@ -74,8 +76,8 @@ public class UniWebView : MonoBehaviour
 		Player.Later(() =>
 		{
 			if (this == null) return;
-			bool ok = !string.IsNullOrEmpty(url);
-			OnLoadComplete?.Invoke(this, ok, ok ? null : "No url to load");
+			bool ok = !offline && !string.IsNullOrEmpty(url);
+			OnLoadComplete?.Invoke(this, ok, ok ? null : offline ? "No network" : "No url to load");
 		});
 	}
 
@@ -100,5 +102,5 @@ public class UniWebView : MonoBehaviour
 			Player.Later(() => { if (v != null) v.OnReceivedMessage?.Invoke(v, m); });
 	}
 
-	internal static void Reset() { loaded.Clear(); views.RemoveAll(v => v == null); }
+	internal static void Reset() { loaded.Clear(); views.RemoveAll(v => v == null); offline = false; }
 }

@@ -133,11 +133,16 @@ public class ShopSettingsTests : World
 		NoErrors();
 	}
 
+	/// <summary>The shared web view is a static of the game that outlives Player.Reset; start this world with a new one.</summary>
+	static void NewWebView()
+	{
+		typeof(SharedWebView).GetField("toInit", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, true);
+	}
+
 	[Fact]
 	public void WebviewButtonShowsThePageUntilItSaysClose()
 	{
-		// The shared web view is a static of the game that outlives Player.Reset; start this world with a new one.
-		typeof(SharedWebView).GetField("toInit", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, true);
+		NewWebView();
 		const string url = "http://www.zalladex.com/news";
 		WebviewButton button = Part<WebviewButton>("News", w => { w.url = url; w.sound = "Click"; });
 		UISprite sprite = button.GetComponent<UISprite>();
@@ -168,6 +173,19 @@ public class ShopSettingsTests : World
 		Click(Part<WebviewButton>("Help", w => w.url = url));
 		Player.Frame(1);
 		Assert.True(view.shown);
+		NoErrors();
+	}
+
+	[Fact]
+	public void APageThatFailsToLoadTakesTheLoadingIndicatorDown()
+	{
+		NewWebView();
+		UniWebView.offline = true;
+		Click(Part<WebviewButton>("News", w => w.url = "http://127.0.0.1/news"));
+		Assert.True(Loading.instance.panel.activeSelf);
+		Player.Frame(1);
+		Assert.False(UniWebView.views.Last().shown);
+		Assert.False(Loading.instance.panel.activeSelf);
 		NoErrors();
 	}
 
