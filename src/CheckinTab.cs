@@ -49,10 +49,10 @@ public class CheckinTab : MonoBehaviour
 		// at 28 buttons.
 		day = GameServer.playerInfo.checkinRow + (GameServer.playerInfo.canCheckin==true ? 1 : 0);
 		if(day>28) day = 28;
-		// Earlier days are always ticked. Today is ticked only once it has been collected; with
-		// day 0, index -1 would fail.
-		for(int i=0;i<day-1;i++)
-		{ buttons[i].tick.enabled = true; }
+		// Earlier days are always ticked and later ones cleared, as the calendar starts again after
+		// day 28. Today is ticked only once it has been collected; with day 0, index -1 would fail.
+		for(int i=0;i<buttons.Length;i++)
+		{ buttons[i].tick.enabled = i<day-1; }
 		if(!GameServer.playerInfo.canCheckin)
 		{ buttons[day-1].tick.enabled = true; }
 		

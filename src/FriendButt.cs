@@ -89,11 +89,12 @@ public class FriendButt : MonoBehaviour
       m_cooldown.text = "lastLogin".text() + "lessMinutes".text();
     }
 
-    // The default portrait is set first, so a slow or failed Facebook load still leaves an image.
+    // The default portrait is set first, so a slow or failed Facebook load still leaves an image. A
+    // picture that arrives after the row was set up for another player is dropped.
     m_playerPic.mainTexture = MjFriend.DefaultPortrait;
     if (!string.IsNullOrEmpty(iData.fbid))
     {
-      GameServer.LoadFbProfilePic(iData.fbid, OnLoadFbPicture);
+      GameServer.LoadFbProfilePic(iData.fbid, (error, pic) => { if (m_FbID == iData.fbid) OnLoadFbPicture(error, pic); });
     }
 
     if (iType == FriendPanelType.Friend)

@@ -57,7 +57,7 @@ public class SendMail : MBehaviour
 	void OnEnable()
 	{
 		// Only nine-digit IDs are prefilled; 123456789 shows as 123.456.789.
-		if (sendID > 100000000) {
+		if (sendID >= 100000000) {
 			string number = sendID.ToString();
 			receiverID.value = number.Substring(0, 3) + '.' + number.Substring(3, 3) + '.' + number.Substring(6, 3);
 		}

@@ -36,9 +36,9 @@ public class SpriteNumber : MonoBehaviour {
             }
         }
 
-        // One separator per full group of three after the first digit: "999" gives 0, "1000" gives
-        // 1, "1234567" gives 2.
-        int dotCount = (i_numText.Length - 1) / 3;
+        // One separator per full group of three after the first digit, a minus sign not counted:
+        // "999" and "-999" give 0, "1000" gives 1, "1234567" gives 2.
+        int dotCount = (i_numText.TrimStart('-').Length - 1) / 3;
 
         for (int i = 0; i < m_Dot.Length; i++) {
             m_Dot[i].SetActive(i < dotCount);
