@@ -84,6 +84,14 @@ public class PanelTests : World
 		return trophies;
 	}
 
+	static TitlePanel Titles()
+	{
+		GameObject p = Panel("TitlePanel");
+		TitlePanel titles = p.AddComponent<TitlePanel>();
+		titles.template = BootScene.Part<TitleSprite>("title", p.transform);
+		return titles;
+	}
+
 	/// <summary>Alice raced three times today: D01 is achieved.</summary>
 	static void RacedToday()
 	{
@@ -213,11 +221,7 @@ public class PanelTests : World
 	public void ATitleWonWhileTheGalleryWasClosedShowsBrightOnReopen()
 	{
 		TitlePanel titles = null;
-		Lobby(() => {
-			GameObject p = Panel("TitlePanel");
-			titles = p.AddComponent<TitlePanel>();
-			titles.template = BootScene.Part<TitleSprite>("title", p.transform);
-		});
+		Lobby(() => titles = Titles());
 		Open(titles.gameObject);
 		OpenPanelButton.Open(null);
 		Alice.items["TLE00002"] = 1;
@@ -232,11 +236,7 @@ public class PanelTests : World
 	public void TitlesOwnedAreBrightOthersGreyAndAPressNamesThem()
 	{
 		TitlePanel titles = null;
-		Lobby(() => {
-			GameObject p = Panel("TitlePanel");
-			titles = p.AddComponent<TitlePanel>();
-			titles.template = BootScene.Part<TitleSprite>("title", p.transform);
-		});
+		Lobby(() => titles = Titles());
 		Open(titles.gameObject);
 		TitleSprite[] all = titles.GetComponentsInChildren<TitleSprite>();
 		Assert.Equal(Enumerable.Range(1, 12).Select(i => "TLE" + i.ToString("00000")), all.Select(t => t.sprite.spriteName));
