@@ -728,6 +728,8 @@ public class PlayerNumClass : MonoBehaviour {
 
 			this.anim[x].SetBool("SpeedRun",false);
 			this.anim[x].SetBool("Idle01",true);
+			this.anim[x + 8].SetBool("SpeedRun",false);
+			this.anim[x + 8].SetBool("Idle01",true);
 
 			playNum[x].SetActive (false);
 		}

@@ -297,9 +297,10 @@ public class State:MonoBehaviour
 	public IEnumerator GExample ()
 	{
 		int sec = countTime;
-		// If another run is still active, this call ends at once and leaves running to that run.
+		// If another run is still active, sec is set to -1 so this call skips the loop and only
+		// clears running.
 		if (running) {
-			yield break;
+			sec = -1;  
 		} else {
 			sec = countTime; 
 		}
