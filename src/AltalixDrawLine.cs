@@ -21,7 +21,7 @@ public class AltalixDrawLine : MonoBehaviour {
                                         new Vector2(0.999f, 0.999f)};
 
         // Vertex order 0,1 at start and 2,3 at end; the two triangles share edge 1-2.
-        int[] triangles = new int[] { 0, 1, 2, 1, 2, 3 };
+        int[] triangles = new int[] { 0, 1, 2, 2, 1, 3 };
 
         m_mesh.vertices = Getvertices(m_Point[0].localPosition, m_Point[1].localPosition, m_LineSize);
         m_mesh.uv = uv;

@@ -162,7 +162,7 @@ public class ReelTests : World
 		Player.Frame();
 		Mesh mesh = root.GetComponent<MeshFilter>().mesh;
 		Assert.Equal(new[] { new Vector3(0f, -0.5f, 0f), new Vector3(0f, 0.5f, 0f), new Vector3(2f, -0.5f, 0f), new Vector3(2f, 0.5f, 0f) }, mesh.vertices);
-		Assert.Equal(new[] { 0, 1, 2, 1, 2, 3 }, mesh.triangles);
+		Assert.Equal(new[] { 0, 1, 2, 2, 1, 3 }, mesh.triangles);   // both triangles wind the same way
 		quad.m_Point[1].localPosition = new Vector3(0f, 3f, 0f);
 		Player.Frame();
 		Assert.Equal(new Vector3(0.5f, 3f, 0f), mesh.vertices[2]);
