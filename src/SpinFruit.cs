@@ -60,12 +60,12 @@ public class SpinFruit : MonoBehaviour {
 				m_NowSlowTime = m_MaxSlowTime;
 				m_State = SpinFruitState.Stop;
 				enabled = false;
-				if(d_OnStop != null)
-					d_OnStop();
 			}
 			float nownext = m_SlowCurve.Evaluate(m_NowSlowTime/m_MaxSlowTime);
 			float deltaMove = (nownext-nownow)*m_SlowDistance;
 			ScrollItem(deltaMove);
+			if(m_State == SpinFruitState.Stop && d_OnStop != null)
+				d_OnStop();
 		}
 	}
 	void ScrollItem(float i_deltaMove){

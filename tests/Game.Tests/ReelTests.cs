@@ -48,7 +48,8 @@ public class ReelTests : World
 	{
 		AltalixDemo demo = SlotMachine(3);
 		int[] stops = new int[3];
-		for (int i = 0; i < 3; i++) { int n = i; demo.m_SpinFruit[i].d_OnStop += () => stops[n]++; }
+		float[][] seen = new float[3][];   // where each reel's stop listener finds its items
+		for (int i = 0; i < 3; i++) { SpinFruit r = demo.m_SpinFruit[i]; int n = i; r.d_OnStop += () => { stops[n]++; seen[n] = r.m_FruitItem.Select(t => t.localPosition.y).ToArray(); }; }
 		Vector3 before = demo.m_SpinFruit[2].m_FruitItem[0].localPosition;
 
 		Click(demo.m_SpinButton.transform);
@@ -75,6 +76,7 @@ public class ReelTests : World
 		{
 			SpinFruit reel = demo.m_SpinFruit[i];
 			Assert.Equal(new[] { chosen[3 * i], chosen[3 * i + 1], chosen[3 * i + 2] }, new[] { At(reel, 100f), At(reel, 0f), At(reel, -100f) });
+			Assert.Equal(reel.m_FruitItem.Select(t => t.localPosition.y), seen[i]);
 		}
 		Player.Frame(30);
 		Assert.Equal(new[] { 1, 1, 1 }, stops);
