@@ -39,11 +39,13 @@ public class GRLineRenderer : MonoBehaviour
     }
 
     /// <summary>
-    /// A new Mesh is made on each rebuild; the old one is not destroyed.
+    /// A new Mesh is made on each rebuild; the old one is destroyed.
     /// </summary>
     void Build()
     {
         Debug.Log("Build New Line");
+        if (m_LineMesh != null)
+            Destroy(m_LineMesh);
         m_LineMesh = new Mesh();
         DrawLine();
     }
@@ -189,7 +191,7 @@ public class GRLineRenderer : MonoBehaviour
             l_cross2 = Vector3.Cross(v3, e - m);
         }
 
-        Vector3 l_cross = (l_cross1 + l_cross2) * 0.5f;
+        Vector3 l_cross = (l_cross1.normalized + l_cross2.normalized) * 0.5f;
         l_cross1.Normalize();
         l_cross.Normalize();
 

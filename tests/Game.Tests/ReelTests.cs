@@ -134,7 +134,7 @@ public class ReelTests : World
 	}
 
 	[Fact]
-	public void ALineRendererBuildsOneQuadForTwoPointsAndNoneForOne()
+	public void ALineRendererBuildsQuadsForItsPointsAndLetsEachOldMeshGo()
 	{
 		GRLineRenderer gr = PayLines().GetComponentInChildren<GRLineRenderer>();
 		gr.lineSize = 1f;
@@ -144,6 +144,12 @@ public class ReelTests : World
 		Mesh mesh = Graphics.drawn.Single().mesh;
 		// Half the width each side of the segment, in the renderer's local space.
 		Assert.Equal(new[] { new Vector3(-5f, -4.5f, 0f), new Vector3(-5f, -5.5f, 0f), new Vector3(-1f, -4.5f, 0f), new Vector3(-1f, -5.5f, 0f) }, mesh.vertices);
+		// A long and a short segment at a right angle: the joint halves the corner.
+		gr.m_Points = new[] { new Vector3(0f, 0f, 0f), new Vector3(4f, 0f, 0f), new Vector3(4f, 1f, 0f) };
+		Player.Frame();
+		Assert.True(mesh == null);   // the rebuild let the old mesh go
+		Vector3 joint = Graphics.drawn.Single().mesh.vertices[2] - Graphics.drawn.Single().mesh.vertices[3];
+		Assert.Equal(-joint.x, joint.y, 3);
 		gr.m_Points = new[] { Vector3.one };
 		Player.Frame();
 		Assert.Empty(Graphics.drawn.Single().mesh.vertices);
