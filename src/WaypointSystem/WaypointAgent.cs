@@ -149,7 +149,7 @@ namespace WaypointSystem {
                     }
                 }
                 //  檢查列表路徑是否走到終點
-                if (target.cameFrom != null)
+                if (curWaypoint == target)
                     break;
                 //  把目前節點加入封閉列表並從開放列表移除
                 closed.Add(curWaypoint);
@@ -158,8 +158,10 @@ namespace WaypointSystem {
                 curWaypoint = null;
                 //  如果開放列表有值 並把起始值設為目前節點 再進行下一次迭代
                 if (open.Count > 0) {
-                    // The next node is the oldest one in the open list, not the closest one.
+                    // The next node is the closest one in the open list, so the target is final when reached.
                     curWaypoint = open[0];
+                    for (int i = 1; i < open.Count; i++)
+                        if (open[i].distance < curWaypoint.distance) curWaypoint = open[i];
                     continue;
                 }
                 //  確認本次迭代完成

@@ -133,6 +133,26 @@ public class UtilityTests : World
 	}
 
 	[Fact]
+	public void AnAgentTakesTheShorterOfTwoRoutesThoughTheLongerIsLookedAtFirst()
+	{
+		// Far is nearer the start but its route is longer; the short route has one hop more.
+		Waypoint s = Node("S", 0f, 0f), far = Node("Far", -1f, -1f), near = Node("Near", 0f, 2f), mid = Node("Mid", 0f, 4f), t = Node("T", 0f, 6f);
+		s.neighbor.Add(far);
+		s.neighbor.Add(near);
+		far.neighbor.Add(t);
+		near.neighbor.Add(mid);
+		mid.neighbor.Add(t);
+		WaypointAgent agent = new GameObject("agent").AddComponent<WaypointAgent>();
+		Player.Frame();
+		agent.SetPath("T");
+		bool passedNear = false, passedFar = false;
+		Assert.True(Player.RunUntil(() => { passedNear |= agent.currentWaypoint == near; passedFar |= agent.currentWaypoint == far; return !agent.IsMoving; }, 600));
+		Assert.True(passedNear && !passedFar);
+		Assert.Same(t, agent.currentWaypoint);
+		NoErrors();
+	}
+
+	[Fact]
 	public void RepeatedSpriteTilesRegisterAndTakeTheChosenWallpaper()
 	{
 		var wall = new GameObject("Wall");
