@@ -4,11 +4,12 @@ using UnityEngine.SceneManagement;
 public class testgoSix : MonoBehaviour {
 
     /// <summary>
-    /// NGUI calls this on both press and release, so each click starts two async loads of build
+    /// NGUI calls this on both press and release; only the press starts the async load of build
     /// index 6.
     /// </summary>
     void OnPress(bool Press)
     {
-        SceneManager.LoadSceneAsync(6);
+        if (Press)
+            SceneManager.LoadSceneAsync(6);
     }
 }

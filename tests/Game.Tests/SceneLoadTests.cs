@@ -52,7 +52,7 @@ public class SceneLoadTests : World
 		Click(choose.hrlevel_01.transform);
 		Click(choose.hrlevel_02.transform);
 		Click(lobby.obj.transform);
-		Assert.True(UICamera.Press(six.gameObject, true));
+		Click(six);
 		choose.Back_Lobby();
 		Player.Frame();
 		Assert.Equal(new[] { "race", "race", "race", "six", "lobby" }, loaded);
@@ -66,13 +66,13 @@ public class SceneLoadTests : World
 		Scenes("boot", "race", "audio");
 		PxInit.audioLoaded = false;
 		AsyncSceneLoader loader = Inspector.Build<AsyncSceneLoader>();
-		loader.scenes = new[] { new AsyncSceneLoader.SceneData { name = "audio", additive = true }, new AsyncSceneLoader.SceneData { name = "race" } };
+		loader.scenes = new[] { new AsyncSceneLoader.SceneData { name = "race" }, new AsyncSceneLoader.SceneData { name = "audio", additive = true } };
 		Player.Frame(2);
 		Assert.True(PxInit.audioLoaded);
-		Assert.Equal(new[] { "audio" }, loaded);
-		Assert.True(loader != null);
+		Assert.Equal(new[] { "race" }, loaded);
+		Assert.True(loader != null);   // outlives the scene it was in, to add the next
 		Player.Frame();
-		Assert.Equal(new[] { "audio", "race" }, loaded);
+		Assert.Equal(new[] { "race", "audio" }, loaded);
 		Assert.True(loader == null);
 
 		AutoLoadScene auto = Inspector.Build<AutoLoadScene>();
