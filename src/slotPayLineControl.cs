@@ -48,14 +48,15 @@ public class slotPayLineControl : MonoBehaviour {
         if (numSprite != null)
             numSprite.spriteName = "off" + gameObject.name;
         // Clears the drawn line but leaves the renderer active, unlike off().
+        StopAllCoroutines();
         grLine.m_Points = new Vector3[0];
     }
     
 
     public void drawPayLine() {
         if (grLine == null) { Debug.LogError("grLine is null"); return; }
-        // Each call starts a separate coroutine; calling again mid-animation runs two writers on
-        // the same m_Points.
+        // A call mid-animation stops the running draw and starts again.
+        StopAllCoroutines();
         StartCoroutine(drawLine());
     }
 
