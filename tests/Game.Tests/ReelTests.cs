@@ -48,7 +48,8 @@ public class ReelTests : World
 	{
 		AltalixDemo demo = SlotMachine(3);
 		int[] stops = new int[3];
-		for (int i = 0; i < 3; i++) { int n = i; demo.m_SpinFruit[i].d_OnStop += () => stops[n]++; }
+		float[][] seen = new float[3][];   // where each reel's stop listener finds its items
+		for (int i = 0; i < 3; i++) { SpinFruit r = demo.m_SpinFruit[i]; int n = i; r.d_OnStop += () => { stops[n]++; seen[n] = r.m_FruitItem.Select(t => t.localPosition.y).ToArray(); }; }
 		Vector3 before = demo.m_SpinFruit[2].m_FruitItem[0].localPosition;
 
 		Click(demo.m_SpinButton.transform);
@@ -75,6 +76,7 @@ public class ReelTests : World
 		{
 			SpinFruit reel = demo.m_SpinFruit[i];
 			Assert.Equal(new[] { chosen[3 * i], chosen[3 * i + 1], chosen[3 * i + 2] }, new[] { At(reel, 100f), At(reel, 0f), At(reel, -100f) });
+			Assert.Equal(reel.m_FruitItem.Select(t => t.localPosition.y), seen[i]);
 		}
 		Player.Frame(30);
 		Assert.Equal(new[] { 1, 1, 1 }, stops);
@@ -132,7 +134,7 @@ public class ReelTests : World
 	}
 
 	[Fact]
-	public void ALineRendererBuildsOneQuadForTwoPointsAndNoneForOne()
+	public void ALineRendererBuildsQuadsForItsPointsAndLetsEachOldMeshGo()
 	{
 		GRLineRenderer gr = PayLines().GetComponentInChildren<GRLineRenderer>();
 		gr.lineSize = 1f;
@@ -142,6 +144,12 @@ public class ReelTests : World
 		Mesh mesh = Graphics.drawn.Single().mesh;
 		// Half the width each side of the segment, in the renderer's local space.
 		Assert.Equal(new[] { new Vector3(-5f, -4.5f, 0f), new Vector3(-5f, -5.5f, 0f), new Vector3(-1f, -4.5f, 0f), new Vector3(-1f, -5.5f, 0f) }, mesh.vertices);
+		// A long and a short segment at a right angle: the joint halves the corner.
+		gr.m_Points = new[] { new Vector3(0f, 0f, 0f), new Vector3(4f, 0f, 0f), new Vector3(4f, 1f, 0f) };
+		Player.Frame();
+		Assert.True(mesh == null);   // the rebuild let the old mesh go
+		Vector3 joint = Graphics.drawn.Single().mesh.vertices[2] - Graphics.drawn.Single().mesh.vertices[3];
+		Assert.Equal(-joint.x, joint.y, 3);
 		gr.m_Points = new[] { Vector3.one };
 		Player.Frame();
 		Assert.Empty(Graphics.drawn.Single().mesh.vertices);
@@ -162,7 +170,7 @@ public class ReelTests : World
 		Player.Frame();
 		Mesh mesh = root.GetComponent<MeshFilter>().mesh;
 		Assert.Equal(new[] { new Vector3(0f, -0.5f, 0f), new Vector3(0f, 0.5f, 0f), new Vector3(2f, -0.5f, 0f), new Vector3(2f, 0.5f, 0f) }, mesh.vertices);
-		Assert.Equal(new[] { 0, 1, 2, 1, 2, 3 }, mesh.triangles);
+		Assert.Equal(new[] { 0, 1, 2, 2, 1, 3 }, mesh.triangles);   // both triangles wind the same way
 		quad.m_Point[1].localPosition = new Vector3(0f, 3f, 0f);
 		Player.Frame();
 		Assert.Equal(new Vector3(0.5f, 3f, 0f), mesh.vertices[2]);
