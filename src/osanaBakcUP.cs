@@ -94,7 +94,7 @@ public class osanaBakcUP : MonoBehaviour
     public static float[] startSpeedB = new float[8];
 
     [HideInInspector]
-    public static float[] bb = new float[8];//馬跑之後速度
+    public static float[] afterSpeed = new float[8];//馬跑之後速度
 
     public int fanilEnd = 0;//重跑終點
     private bool fanilEndBool = false;//跑動作
@@ -257,7 +257,7 @@ public class osanaBakcUP : MonoBehaviour
 
     /// <summary>
     /// Called every FixedUpdate while go is true. Before x passes EndMIN a horse moves by
-    /// Lerp(startSpeedA, startSpeedB, dt); after it, by Lerp(startSpeedB, bb, dt). With dt 0.02, A
+    /// Lerp(startSpeedA, startSpeedB, dt); after it, by Lerp(startSpeedB, afterSpeed, dt). With dt 0.02, A
     /// 1 and B 2, the step is 1.02 units along the camera's x axis.
     /// </summary>
     void runStart()
@@ -265,7 +265,7 @@ public class osanaBakcUP : MonoBehaviour
         //1號馬
         if (horseNo1.transform.position.x > EndMIN)
         {
-            horseNo1.transform.Translate(Mathf.Lerp(startSpeedB[0], bb[0], Time.deltaTime), 0, 0, Camera.main.transform);
+            horseNo1.transform.Translate(Mathf.Lerp(startSpeedB[0], afterSpeed[0], Time.deltaTime), 0, 0, Camera.main.transform);
 
 
         }
@@ -277,7 +277,7 @@ public class osanaBakcUP : MonoBehaviour
         //2號馬
         if (horseNo2.transform.position.x > EndMIN)
         {
-            horseNo2.transform.Translate(Mathf.Lerp(startSpeedB[1], bb[1], Time.deltaTime), 0, 0, Camera.main.transform);
+            horseNo2.transform.Translate(Mathf.Lerp(startSpeedB[1], afterSpeed[1], Time.deltaTime), 0, 0, Camera.main.transform);
         }
         else
         {
@@ -288,7 +288,7 @@ public class osanaBakcUP : MonoBehaviour
         if (horseNo3.transform.position.x > EndMIN)
         {
 
-            horseNo3.transform.Translate(Mathf.Lerp(startSpeedB[2], bb[2], Time.deltaTime), 0, 0, Camera.main.transform);
+            horseNo3.transform.Translate(Mathf.Lerp(startSpeedB[2], afterSpeed[2], Time.deltaTime), 0, 0, Camera.main.transform);
         }
         else
         {
@@ -298,7 +298,7 @@ public class osanaBakcUP : MonoBehaviour
         if (horseNo4.transform.position.x > EndMIN)
         {
 
-            horseNo4.transform.Translate(Mathf.Lerp(startSpeedB[3], bb[3], Time.deltaTime), 0, 0, Camera.main.transform);
+            horseNo4.transform.Translate(Mathf.Lerp(startSpeedB[3], afterSpeed[3], Time.deltaTime), 0, 0, Camera.main.transform);
         }
         else
         {
@@ -307,7 +307,7 @@ public class osanaBakcUP : MonoBehaviour
         //5號馬
         if (horseNo5.transform.position.x > EndMIN)
         {
-            horseNo5.transform.Translate(Mathf.Lerp(startSpeedB[4], bb[4], Time.deltaTime), 0, 0, Camera.main.transform);
+            horseNo5.transform.Translate(Mathf.Lerp(startSpeedB[4], afterSpeed[4], Time.deltaTime), 0, 0, Camera.main.transform);
         }
         else
         {
@@ -316,7 +316,7 @@ public class osanaBakcUP : MonoBehaviour
         //6號馬
         if (horseNo6.transform.position.x > EndMIN)
         {
-            horseNo6.transform.Translate(Mathf.Lerp(startSpeedB[5], bb[5], Time.deltaTime), 0, 0, Camera.main.transform);
+            horseNo6.transform.Translate(Mathf.Lerp(startSpeedB[5], afterSpeed[5], Time.deltaTime), 0, 0, Camera.main.transform);
         }
         else
         {
@@ -325,7 +325,7 @@ public class osanaBakcUP : MonoBehaviour
         //7號馬
         if (horseNo7.transform.position.x > EndMIN)
         {
-            horseNo7.transform.Translate(Mathf.Lerp(startSpeedB[6], bb[6], Time.deltaTime), 0, 0, Camera.main.transform);
+            horseNo7.transform.Translate(Mathf.Lerp(startSpeedB[6], afterSpeed[6], Time.deltaTime), 0, 0, Camera.main.transform);
         }
         else
         {
@@ -334,7 +334,7 @@ public class osanaBakcUP : MonoBehaviour
         //8號馬
         if (horseNo8.transform.position.x > EndMIN)
         {
-            horseNo8.transform.Translate(Mathf.Lerp(startSpeedB[7], bb[7], Time.deltaTime), 0, 0, Camera.main.transform);
+            horseNo8.transform.Translate(Mathf.Lerp(startSpeedB[7], afterSpeed[7], Time.deltaTime), 0, 0, Camera.main.transform);
         }
         else
         {
@@ -344,19 +344,19 @@ public class osanaBakcUP : MonoBehaviour
 
         // Linear scan for the largest x; ties keep the earlier lane, so the camera does not flip
         // between equal horses.
-        Transform playNum_0min = playNum[0].transform;
+        Transform leader = playNum[0].transform;
         for (int i = 0; i < playNum.Length; i++)
         {
             //不斷判斷比較
             //比較之X是否為最前面
-            if (playNum_0min.position.x < playNum[i].transform.position.x)
+            if (leader.position.x < playNum[i].transform.position.x)
             {
-                playNum_0min = playNum[i].transform;
+                leader = playNum[i].transform;
             }
         }
         // Parenting the camera to the leader each step makes it follow whichever horse is in
         // front.
-        _GameCamera.transform.SetParent(playNum_0min);
+        _GameCamera.transform.SetParent(leader);
 
 
         if (horseNo1.transform.position.x >= fanilEnd)
@@ -386,9 +386,9 @@ public class osanaBakcUP : MonoBehaviour
 
         //顯示冠軍號碼
         // Once a race, for the leader as it passes 500; lane i carries horse i + 1.
-        if (playNum_0min.position.x > 500 && !isPlayTalkWin)
+        if (leader.position.x > 500 && !isPlayTalkWin)
         {
-            MasterAudio.PlaySoundAndForget("09_Champion_0" + (System.Array.IndexOf(playNum, playNum_0min.gameObject) + 1) + "_");
+            MasterAudio.PlaySoundAndForget("09_Champion_0" + (System.Array.IndexOf(playNum, leader.gameObject) + 1) + "_");
             isPlayTalkWin = true;
         }
 
@@ -411,7 +411,7 @@ public class osanaBakcUP : MonoBehaviour
 
     /// <summary>
     /// Ranks horses by an estimated distance over two 25-step phases, each step the Lerp runStart
-    /// moves by at dt 0.02. With A 1, B 2 and bb 3 this is (1 + 0.02) * 25 + (2 + 0.02) * 25 = 76.
+    /// moves by at dt 0.02. With A 1, B 2 and afterSpeed 3 this is (1 + 0.02) * 25 + (2 + 0.02) * 25 = 76.
     /// The result fills horseRealNo, giving the horse at each place, and horseRealNumToNo, giving
     /// the place of each horse.
     /// </summary>
@@ -420,7 +420,7 @@ public class osanaBakcUP : MonoBehaviour
         float[] distance = new float[8];
         for (int i = 0; i < startSpeedA.Length; i++)
         {
-            distance[i] = (startSpeedA[i] + (startSpeedB[i] - startSpeedA[i]) * 0.02f) * 25 + (startSpeedB[i] + (bb[i] - startSpeedB[i]) * 0.02f) * 25;
+            distance[i] = (startSpeedA[i] + (startSpeedB[i] - startSpeedA[i]) * 0.02f) * 25 + (startSpeedB[i] + (afterSpeed[i] - startSpeedB[i]) * 0.02f) * 25;
         }
 
 

@@ -8,6 +8,6 @@ namespace Score_Fever_Modified
 		/// <summary>
 		/// The currency one watched rewarded video pays (one unit of it).
 		/// </summary>
-		public static InGameCurrency taxPige = InGameCurrency.gem;
+		public static InGameCurrency videoRewardCurrency = InGameCurrency.gem;
 	}
 }

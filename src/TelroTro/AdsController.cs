@@ -219,7 +219,7 @@ namespace TelroTro
 			#if UNITY_EDITOR
 			{
 				Debug.Log("==== Editor: Mock Video Reward");
-				PxSave.earnCurrency(UIDriver.taxPige,1);
+				PxSave.earnCurrency(UIDriver.videoRewardCurrency,1);
 			}
 			#else
 			{
