@@ -164,12 +164,12 @@ public class NewBet : MonoBehaviour {
             _oddsRandom = Random.Range(1.2f, 8.2f);
             _betOdds[i] = _oddsRandom;
         }
-        for (int i = 8; i < 36; i++)
+        for (int i = 8; i < _betOdds.Length; i++)
         {
             _oddsRandom = Random.Range(1.1f, 15.0f);
             _betOdds[i] = _oddsRandom;
         }
-        for (int i = 0; i < 36; i++)
+        for (int i = 0; i < _betOdds.Length; i++)
         {
             GameObject.Find("bet_" + (i + 1).ToString() + "_odds").GetComponent<UILabel>().text = _betOdds[i].ToString("0.0");
         }
@@ -196,7 +196,7 @@ public class NewBet : MonoBehaviour {
     public void washNum()
     {
 
-        for (int i = 0; i < 8; i++)
+        for (int i = 0; i < arr.Length; i++)
         {
             arr[i] = i;
         }
@@ -252,8 +252,8 @@ public class NewBet : MonoBehaviour {
         // 顯示全部結果
         for (int i = 0; i < horseWinAllNumber.Count; i++) {
             string horse_show = "i = "+ i + "  horseWinAllNumber = ";
-            int[] _int = (int[])horseWinAllNumber[i];
-            for (int j = 0; j < _int.Length; j++) { horse_show += ((int)_int[j] + 1).ToString()+" , "; }
+            int[] pastNum = (int[])horseWinAllNumber[i];
+            for (int j = 0; j < pastNum.Length; j++) { horse_show += (pastNum[j] + 1).ToString()+" , "; }
             horse_show += "  horseWinAllNumber.Count = " + horseWinAllNumber.Count;
             Debug.Log(horse_show);
         }// for
@@ -534,7 +534,6 @@ public class NewBet : MonoBehaviour {
     }// hrSave() 存檔
 
     public void hrLoad() {
-        string oneHowr = PlayerPrefs.GetString("oneall = ");
-        Debug.Log("Load oneall =  " + oneHowr);
+        Debug.Log("Load oneall =  " + PlayerPrefs.GetString("oneall = "));
     }// hrLoad() 讀檔
 }

@@ -674,11 +674,7 @@ public class PlayerNumClass : MonoBehaviour {
         {
             if (num[i] == 0)
             {
-                int All = i;
-                if (All == i)
-                {
-                    MasterAudio.PlaySoundAndForget("05_SpeedUp_0" + (i + 1) + "_");
-                }
+                MasterAudio.PlaySoundAndForget("05_SpeedUp_0" + (i + 1) + "_");
             }
 
             anim[i].SetFloat("speedrun",2.5f);

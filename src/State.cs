@@ -120,7 +120,7 @@ public class State:MonoBehaviour
 		SceneWinTime = new ArrayList ();
 		ramberOneWin = new ArrayList ();
 		ramberTwoWin = new ArrayList ();
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 
 	// Use this for initialization

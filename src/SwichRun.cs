@@ -51,11 +51,9 @@ public class SwichRun : MonoBehaviour
 			break;
 		}
 		
-		int f = num;
-
-		Debug.Log ("這是No1 隨機號碼" + f);
+		Debug.Log ("這是No1 隨機號碼" + num);
 		
-		switch (f) {
+		switch (num) {
 		case 1:
 			plbool = true;
 			Debug.Log ("衝啊第一名");
@@ -76,11 +74,11 @@ public class SwichRun : MonoBehaviour
 
 		
 		
-		// Draws 1 or 2 until g differs from f.
+		// Draws 1 or 2 until g differs from num.
 		while (true) {
 		int g = Random.Range (1, 3);
 			
-			if (g != f) {
+			if (g != num) {
 				Debug.Log ("這是No2不重複號碼" + g);
 				
 				break;
