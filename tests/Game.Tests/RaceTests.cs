@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 using ZallaDexLogin;
 
-/// <summary>J13 and J17: the horse-race round in the scene RaceScene builds, after a guest login.</summary>
+/// <summary>The horse-race round in the scene RaceScene builds, after a guest login.</summary>
 public class RaceTests : World
 {
 	static NewBet Bets { get { return NewBet.instance; } }
@@ -111,7 +111,7 @@ public class RaceTests : World
 		Assert.True(RaceScene.betUI.activeSelf && Chips.bet100_02 && Chips.TableS02.activeSelf && !Chips.TableS01.activeSelf);
 		Assert.Equal("高級馬場", Chips.betChange.text);
 		Assert.Equal(new[] { "一般馬場", "高級馬場" }, Chips.listBetChange.items);
-		Press(Chips.bet_R_02);                        // tier 3 above level 14: back to tier 1
+		Press(Chips.bet_R_02);                        // tier 3 needs level 20: back to tier 1
 		Assert.True(Chips.bet5 && Chips.TableS01.activeSelf);
 
 		Press(RaceScene.backButton);
