@@ -76,7 +76,7 @@ public class FriendButt : MonoBehaviour
       }
       else if (cooldown.Minutes > 1)
       {
-        int minCount = Convert.ToInt32(cooldown.Minutes);
+        int minCount = cooldown.Minutes;
         m_cooldown.text = "lastLogin".text() + minCount.ToString() + "minutesAgo".text();
       }
       else
@@ -213,9 +213,7 @@ public class FriendButt : MonoBehaviour
 
   public void OnPetIconClick()
   {
-    string petInfo = string.Empty;
-
-      petInfo = m_PetType.text() + " (Lv" + m_PetLevel.ToString() + ")\n"
+    string petInfo = m_PetType.text() + " (Lv" + m_PetLevel.ToString() + ")\n"
                   + (m_PetType + "des").text();
 
     UITooltip.Show(petInfo);

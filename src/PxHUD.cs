@@ -50,7 +50,7 @@ public class PxHUD : MBehaviour
 		PxSave.SetGameSpeed(SystemSettings.SettingData.instance.sensitivity);
 		// Registered once in Awake so offerwall gem rewards are routed here for the life of this
 		// object.
-		OfferwallButton.SetGemCallback(new GenericCallback<int>(OnOfferwallReward));
+		OfferwallButton.SetGemCallback(OnOfferwallReward);
 	}
 
 	void OnOfferwallReward(int gem)
@@ -384,10 +384,9 @@ public class PxHUD : MBehaviour
 		}
 		else if(restartInit)
 		{
-			// Despite the name, this holds minutes; more than 15 minutes away triggers a full
-			// restart.
-			double sec = (System.DateTime.Now - suspendTime).TotalMinutes;
-		if(sec>15) Restart();
+			// More than 15 minutes away triggers a full restart.
+			double minutes = (System.DateTime.Now - suspendTime).TotalMinutes;
+		if(minutes>15) Restart();
 		}
 	}
 

@@ -16,7 +16,7 @@ public class RenamePanel : MonoBehaviour {
 	
 	public void Rename()
 	{
-		ConfirmationWindow.Create(TextLocalization.Language.text("confirmNick"), new GenericCallback<bool>(OnConfirm));
+		ConfirmationWindow.Create(TextLocalization.Language.text("confirmNick"), OnConfirm);
 	}
 
 	void OnConfirm(bool confirm)

@@ -46,7 +46,7 @@ public class TitlePanel : MBehaviour
     spriteList[0] = template;
     for (int i = 1; i < count; i++)
     {
-      spriteList[i] = Instantiate(template) as TitleSprite;
+      spriteList[i] = Instantiate(template);
       spriteList[i].transform.parent = template.transform.parent;
       spriteList[i].transform.localScale = template.transform.localScale;
       // Four columns 192 apart starting at x = -288, rows 70 apart from y = 200; i = 5 lands at

@@ -31,22 +31,22 @@ public class TrophyPanel : MBehaviour
     for (int a = 0; a < _arr.Length - 1 ; a++)
     {
       int aID = 0;
-      bool strParse = int.TryParse(_arr[a].TrophyName.Substring(1), out aID);
+      int.TryParse(_arr[a].TrophyName.Substring(1), out aID);
 
       for (int b = a + 1; b < _arr.Length; b++)
       {
         int bID = 0;
-        strParse = int.TryParse(_arr[b].TrophyName.Substring(1), out bID);
+        int.TryParse(_arr[b].TrophyName.Substring(1), out bID);
 
         if (aID > bID)
         {
           //-- Swap
 
-          ZallaDexLogin.Trophy MS_index_1 = _arr[a];
-          ZallaDexLogin.Trophy MS_index_2 = _arr[b];
+          ZallaDexLogin.Trophy aTrophy = _arr[a];
+          ZallaDexLogin.Trophy bTrophy = _arr[b];
 
-          _arr[a] = MS_index_2;
-          _arr[b] = MS_index_1;
+          _arr[a] = bTrophy;
+          _arr[b] = aTrophy;
           // aID follows the element now at position a, so the next comparisons use the new
           // minimum.
           aID = bID;
@@ -74,7 +74,7 @@ public class TrophyPanel : MBehaviour
     buttons[0].Setup(0);
     for (int i = 1; i < buttons.Length; i++)
     {
-      buttons[i] = Instantiate(button) as TrophyButt;
+      buttons[i] = Instantiate(button);
       buttons[i].transform.parent = button.transform.parent;
       buttons[i].transform.localScale = button.transform.localScale;
       buttons[i].transform.localPosition = button.transform.localPosition + Vector3.up * rowHeight * -i;
