@@ -2,8 +2,8 @@ using ZallaDexLogin;
 using UnityEngine;
 
 /// <summary>
-/// Pending-invitation list; same pooled, recycled rows as the friend list, with the sizes written
-/// out: 6 rows of 90 units.
+/// Pending-invitation list; same pooled, recycled rows as the friend list, with the row height written
+/// out: 90 units.
 /// </summary>
 public class InviteFriendPanel : MonoBehaviour
 {
@@ -51,9 +51,7 @@ public class InviteFriendPanel : MonoBehaviour
 
   private void flipDown()
   {
-    // Here 6 stands for buttons.Length, and the two must match for the last invite to stay
-    // reachable.
-    if (start + 6 >= GameServer.InviteList.Length)
+    if (start + buttons.Length >= GameServer.InviteList.Length)
     {
       return;
     }

@@ -27,7 +27,7 @@ public class SearchFriendPanel : MonoBehaviour
 
   void Update()
   {
-    // This runs even with no results; flipDown returns at once when the results fit in the 6 rows.
+    // This runs even with no results; flipDown returns at once when the results fit in the rows.
     if (panelTrans.localPosition.y > 170f)
     {
       flipDown();
@@ -40,8 +40,7 @@ public class SearchFriendPanel : MonoBehaviour
 
   private void flipDown()
   {
-    // The 6 is the row count and has to stay equal to buttons.Length.
-    if (start + 6 >= GameServer.FriendSearched.Length)
+    if (start + buttons.Length >= GameServer.FriendSearched.Length)
     {
       return;
     }
