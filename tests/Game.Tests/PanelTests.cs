@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 using ZallaDexLogin;
 
-/// <summary>J3-J6: the lobby's check-in calendar, daily missions, achievements and titles, on Alice's data.</summary>
+/// <summary>The lobby's check-in calendar, daily missions, achievements and titles, on Alice's data.</summary>
 public class PanelTests : World
 {
 	static PlayerInfo Alice { get { return GameServer.world.Find("100.200.300"); } }

@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 using ZallaDexLogin;
 
-/// <summary>J7-J10: friends, send mail, rename and profile binding, as the lobby holds their panels.</summary>
+/// <summary>Friends, send mail, rename and profile binding, as the lobby holds their panels.</summary>
 public class SocialTests : World
 {
 	const string Alice = "100.200.300", Bob = "123.456.789", Chen = "234.567.891", Yuki = "345.678.912", Dave = "456.789.123";
