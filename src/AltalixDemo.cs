@@ -38,10 +38,10 @@ public class AltalixDemo : MonoBehaviour {
 			{
 				// The three visible symbols per reel are drawn independently, so repeats are
 				// possible.
-				string l_1 = m_FruitList[Random.Range(0,m_FruitList.Length)];
-				string l_2 = m_FruitList[Random.Range(0,m_FruitList.Length)];
-				string l_3 = m_FruitList[Random.Range(0,m_FruitList.Length)];
-				m_SpinFruit[i].StopSpin(l_1,l_2,l_3);
+				string l_fruit1 = m_FruitList[Random.Range(0,m_FruitList.Length)];
+				string l_fruit2 = m_FruitList[Random.Range(0,m_FruitList.Length)];
+				string l_fruit3 = m_FruitList[Random.Range(0,m_FruitList.Length)];
+				m_SpinFruit[i].StopSpin(l_fruit1,l_fruit2,l_fruit3);
 			}
 		}
 	}

@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 
 public class AutoLoadScene : MonoBehaviour {
 	public int scene;
-	private float startTime;
+	private float destroyTime;
 	public float delay = 1.5f;
 	public float delay2 = 1.5f;
 	// Use this for initialization
@@ -16,12 +16,10 @@ public class AutoLoadScene : MonoBehaviour {
 		yield return new WaitForSeconds(delay);
 
 		// Ensures at least delay2 seconds pass from the load start before this object goes away.
-		startTime = Time.time + delay2;
-		AsyncOperation lvl = Application.LoadLevelAdditiveAsync(scene);
+		destroyTime = Time.time + delay2;
+		yield return Application.LoadLevelAdditiveAsync(scene);
 
-		yield return lvl;
-
-		while(Time.time < startTime)
+		while(Time.time < destroyTime)
 			yield return null;
 
 		Destroy (gameObject);

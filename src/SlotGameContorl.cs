@@ -377,10 +377,10 @@ public class SlotGameContorl : MonoBehaviour
         {
             m_MailMenu.m_MailItem[i].SetItemBG(false);
         }
-        string m_Head = "寄件者: Sample Studio\n" + "標題: 我是標題！ " + i_key + " \n" + "日期: 2016-01-01\n";
-        string m_ex = "內文內文內文內文內文內文內文內文內文內文內文內文內文內文內文內文內文內文內文內文";
-        string m_Bottom = "\n" + i_key + "\n" + "\n" + "獎勵: 10 Coin";
-        m_MailMenu.SetMailDetail(m_Head + m_ex + m_Bottom, MailType.WebPage, "http://www.zalladex.example/"+i_key, i_key);
+        string l_head = "寄件者: Sample Studio\n" + "標題: 我是標題！ " + i_key + " \n" + "日期: 2016-01-01\n";
+        string l_body = "內文內文內文內文內文內文內文內文內文內文內文內文內文內文內文內文內文內文內文內文";
+        string l_bottom = "\n" + i_key + "\n" + "\n" + "獎勵: 10 Coin";
+        m_MailMenu.SetMailDetail(l_head + l_body + l_bottom, MailType.WebPage, "http://www.zalladex.example/"+i_key, i_key);
     }
     /// <summary>
     /// 刪除好友

@@ -10,9 +10,9 @@ public class UI_PrintMCode : UI_FloatMenu {
 
     public GameObject m_PrintButton;
 
-    public void OpenUI(string i_uid, string i_mCdoe) {
+    public void OpenUI(string i_uid, string i_mCode) {
         base.OpenUI();
         m_uid.text = i_uid;
-        m_mCode.text = i_mCdoe;
+        m_mCode.text = i_mCode;
     }
 }

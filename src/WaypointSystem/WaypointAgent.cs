@@ -24,12 +24,12 @@ namespace WaypointSystem {
             if(currentWaypoint == null)
         {
             float closestSqDist = 0;
-            float curDist = 0;
+            float curSqDist = 0;
                 // 找出距離最近的節點
                 for (int i = 0; i < WaypointController.Nodes.Count; i++) {
-                if ((curDist = (transform.position - WaypointController.Nodes[i].transform.position).sqrMagnitude) < closestSqDist || currentWaypoint == null) {
+                if ((curSqDist = (transform.position - WaypointController.Nodes[i].transform.position).sqrMagnitude) < closestSqDist || currentWaypoint == null) {
                     currentWaypoint = WaypointController.Nodes[i];
-                    closestSqDist = curDist;
+                    closestSqDist = curSqDist;
                 }
             }
         }
@@ -75,8 +75,7 @@ namespace WaypointSystem {
                 distToNextWaypoint = relativePos.magnitude;
             }
                                     //==========依設定之速度計算==========//
-            Vector3 Pos = relativePos.normalized * Mathf.Min(speed * Time.deltaTime, distToNextWaypoint);
-            transform.position += Pos;
+            transform.position += relativePos.normalized * Mathf.Min(speed * Time.deltaTime, distToNextWaypoint);
 
             // LookRotation needs a non-zero direction.
             if(distToNextWaypoint > 0)
@@ -112,7 +111,7 @@ namespace WaypointSystem {
             if (target == currentWaypoint) 
                 return new Waypoint[] { target };
             //  候選路徑的距離
-            float sqDist;
+            float candidateDist;
             //  目前節點
             Waypoint curWaypoint = currentWaypoint;
 
@@ -138,10 +137,10 @@ namespace WaypointSystem {
                             curWaypoint.neighbor[i].distance = curWaypoint.distance + (curWaypoint.neighbor[i].transform.position - curWaypoint.transform.position).magnitude;
                         }
                         //  檢查相鄰點是否已走過並比較最短路徑
-                        else if ((sqDist = curWaypoint.distance + (curWaypoint.neighbor[i].transform.position - curWaypoint.transform.position).magnitude) < curWaypoint.neighbor[i].distance) {
+                        else if ((candidateDist = curWaypoint.distance + (curWaypoint.neighbor[i].transform.position - curWaypoint.transform.position).magnitude) < curWaypoint.neighbor[i].distance) {
                             //  將最短路徑的節點記錄
                             curWaypoint.neighbor[i].cameFrom = curWaypoint;
-                            curWaypoint.neighbor[i].distance = sqDist;
+                            curWaypoint.neighbor[i].distance = candidateDist;
                         }
                         //  排除封閉列表以及開放列表已有的節點
                         if (!open.Contains(curWaypoint.neighbor[i]) && !closed.Contains(curWaypoint.neighbor[i]))
