@@ -88,14 +88,11 @@ public class SpinFruit : MonoBehaviour {
 				m_SlowDistance = m_Size*m_StopOffset - m_StepOffset;
 			}
 
-			string key;
-
 			// The requested keys are placed in reverse order as items wrap, so m_RealKey[0] is
 			// placed last.
 			if(m_RealItemCount > 0){
 				m_RealItemCount--;
-				key = m_RealKey[m_RealItemCount];
-				m_FruitItem[m_NowLastIndex].GetComponent<UISprite>().spriteName = key;
+				m_FruitItem[m_NowLastIndex].GetComponent<UISprite>().spriteName = m_RealKey[m_RealItemCount];
 			}else{
 				if(d_OnNewFruitShow != null)
 					d_OnNewFruitShow(m_FruitItem[m_NowLastIndex].gameObject);

@@ -11,17 +11,14 @@ public class SpriteNumber : MonoBehaviour {
     public UIGrid m_Grid;
 
     public void SetNumber(int i_num) {
-        string str = i_num.ToString();
-        SetNumber(str);
+        SetNumber(i_num.ToString());
     }
     public void SetNumber(uint i_num)
     {
-        string str = i_num.ToString();
-        SetNumber(str);
+        SetNumber(i_num.ToString());
     }
     public void SetNumber(ulong i_num) {
-        string str = i_num.ToString();
-        SetNumber(str);
+        SetNumber(i_num.ToString());
     }
     public void SetNumber(string i_numText) {
         // Slot 0 holds the last (ones) digit, so slots fill from the right; digits beyond
