@@ -4,7 +4,7 @@ using DarkTonic.MasterAudio;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J14: the slot lobby (SlotGameContorl and its menus) on its sample data.</summary>
+/// <summary>The slot lobby (SlotGameContorl and its menus) on its sample data.</summary>
 public class SlotLobbyTests : World
 {
 	SlotGameContorl game;
